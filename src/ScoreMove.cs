@@ -1,0 +1,59 @@
+using UnityEngine;
+using System.Collections;
+
+public class ScoreMove : MonoBehaviour
+{
+    public int score;
+    public float force;
+    public float flySpeed;
+    public static float _Force;
+    public static float _Jump;
+    private Vector3 playerPos;
+    PathologicalGames.SpawnPool goldPool;
+    void Start()
+    {
+        playerPos = ParameterManager.scorePos;
+        goldPool = ParameterManager.goldPool;
+    }
+
+    void OnEnable()
+    {
+        _Force = Random.Range(-force, force);
+        _Jump = Random.Range(2, 5);
+        rigidbody2D.velocity = new Vector2(_Force, _Jump);
+        collider2D.enabled = true;
+        this.StartCoroutine(Fly());
+        ParameterManager.otherArray.Add(this.gameObject);
+    }
+
+    void OnDisable()
+    {
+        iTween.Stop(this.gameObject);
+        StopAllCoroutines();
+        ParameterManager.otherArray.Remove(this.gameObject);
+    }
+
+    public void OnCollisionEnter2D(Collision2D col)
+    {
+        if (col.transform.tag.Equals("Ground"))
+        {
+            goldPool.Spawn("GoldbengSE");
+        }
+    }
+
+    IEnumerator Fly()
+    {
+        yield return new WaitForSeconds(2);
+        collider2D.enabled = false;
+        iTween.MoveTo(this.gameObject, iTween.Hash("x", playerPos.x, "y", playerPos.y, "speed", flySpeed,
+                                           "easeType", iTween.EaseType.linear,
+                                           "oncomplete", "GetRing"));
+    }
+
+    void GetRing()
+    {
+        ParameterManager.SetGameScore(score);
+        goldPool.Spawn("JinbiBaozha", ParameterManager.scoreBoomPos, Quaternion.identity);
+        goldPool.Despawn(this.transform);
+    }
+}
