@@ -649,7 +649,7 @@ public class RegistLogin
 			ParameterManager.SetGoldInfo();
 
 					
-			if(jd["data"]["user"].Contains("ring"))
+			if(jd["data"]["user"].ContainsKey("ring"))
 			{
 			 if(jd["data"]["user"]["ring"]!=null)
 				ParameterManager.ring=DecodeToInt(jd["data"]["user"]["ring"].ToString());
@@ -667,7 +667,7 @@ public class RegistLogin
 			HouseUnlockDecode(jd["data"]["hero"]["houseUnlock"].ToString(),ParameterManager.houseUnlocked);
 			SuperComboUnlockDecode(jd["data"]["hero"]["superComboUnlocked"].ToString(),ParameterManager.superComboUnlocked);
 			//petUnlocked
-			if(jd["data"]["hero"].Contains("petUnlocked"))
+			if(jd["data"]["hero"].ContainsKey("petUnlocked"))
 			{
 				if(jd["data"]["hero"]["petUnlocked"]!=null)
 				PetUnlockDecode(jd["data"]["hero"]["petUnlocked"].ToString(),ParameterManager.petUnlocked);

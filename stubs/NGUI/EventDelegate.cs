@@ -1,0 +1,83 @@
+// Stand-in for the NGUI plug-in: EventDelegate, the callback lists of buttons, toggles, sliders and tweens.
+using System.Collections.Generic;
+
+/// <summary>
+/// One entry of a callback list such as UIButton.onClick. Only code-added callbacks exist here
+/// (no Inspector target/method pairs).
+/// </summary>
+public class EventDelegate
+{
+	public delegate void Callback();
+
+	Callback callback;
+
+	public EventDelegate(Callback call)
+	{
+		callback = call;
+	}
+
+	public bool isValid { get { return callback != null; } }
+
+	public bool Execute()
+	{
+		if (callback == null) return false;
+		callback();
+		return true;
+	}
+
+	public override string ToString()
+	{
+		return callback == null ? "(empty)" : callback.Method.DeclaringType.Name + "." + callback.Method.Name;
+	}
+
+	/// <summary>
+	/// Calls each entry once, in order. An entry removed by an earlier callback is skipped; one
+	/// added during the call waits for the next call.
+	/// </summary>
+	public static void Execute(List<EventDelegate> list)
+	{
+		if (list == null) return;
+		EventDelegate[] snapshot = list.ToArray();
+		for (int i = 0; i < snapshot.Length; i++)
+		{
+			if (snapshot[i] != null && list.Contains(snapshot[i])) snapshot[i].Execute();
+		}
+	}
+
+	/// <summary>Adds the callback unless the list already holds it.</summary>
+	public static EventDelegate Add(List<EventDelegate> list, Callback callback)
+	{
+		if (list == null) return null;
+		EventDelegate found = Find(list, callback);
+		if (found != null) return found;
+		EventDelegate d = new EventDelegate(callback);
+		list.Add(d);
+		return d;
+	}
+
+	/// <summary>Replaces everything in the list with this one callback.</summary>
+	public static EventDelegate Set(List<EventDelegate> list, Callback callback)
+	{
+		if (list == null) return null;
+		list.Clear();
+		EventDelegate d = new EventDelegate(callback);
+		list.Add(d);
+		return d;
+	}
+
+	public static bool Remove(List<EventDelegate> list, Callback callback)
+	{
+		if (list == null) return false;
+		EventDelegate found = Find(list, callback);
+		if (found == null) return false;
+		list.Remove(found);
+		return true;
+	}
+
+	static EventDelegate Find(List<EventDelegate> list, Callback callback)
+	{
+		foreach (EventDelegate d in list)
+			if (d != null && d.callback == callback) return d;
+		return null;
+	}
+}

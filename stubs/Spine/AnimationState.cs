@@ -1,0 +1,133 @@
+// Stand-in for the Spine runtime: animation state, track entries and events (no skeleton is animated).
+using System.Collections.Generic;
+
+namespace Spine
+{
+	/// <summary>
+	/// The animations set on a skeleton's tracks. SetAnimation makes an animation the current one
+	/// of its track; it stays current until another is set. ToString gives the current animation's
+	/// name. Nothing plays, so events come only from FireEvent.
+	/// </summary>
+	public class AnimationState
+	{
+		public delegate void EventDelegate(AnimationState state, int trackIndex, Spine.Event e);
+
+		public event EventDelegate Event;
+
+		// The skeleton this state belongs to (null for a free-standing state).
+		internal SkeletonAnimation owner;
+
+		readonly List<TrackEntry> tracks = new List<TrackEntry>();
+
+		public AnimationState() { }
+
+		internal AnimationState(SkeletonAnimation owner, AnimationState copyFrom)
+		{
+			this.owner = owner;
+			if (copyFrom != null)
+				foreach (TrackEntry entry in copyFrom.tracks)
+					if (entry != null)
+						SetAnimation(entry.TrackIndex, entry.Animation, entry.Loop);
+		}
+
+		public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
+		{
+			while (tracks.Count <= trackIndex)
+				tracks.Add(null);
+			TrackEntry entry = new TrackEntry(trackIndex, animationName, loop);
+			tracks[trackIndex] = entry;
+			return entry;
+		}
+
+		/// <summary>The track's current entry, or null.</summary>
+		public TrackEntry GetCurrent(int trackIndex)
+		{
+			return trackIndex >= 0 && trackIndex < tracks.Count ? tracks[trackIndex] : null;
+		}
+
+		public void ClearTracks()
+		{
+			tracks.Clear();
+		}
+
+		/// <summary>
+		/// Raises an event of the animation on track 0, as the animation's keyframe would: for the
+		/// start program and tests.
+		/// </summary>
+		public void FireEvent(string name)
+		{
+			FireEvent(0, name);
+		}
+
+		public void FireEvent(int trackIndex, string name)
+		{
+			EventDelegate handlers = Event;
+			if (handlers != null)
+				handlers(this, trackIndex, new Spine.Event(new EventData(name)));
+		}
+
+		/// <summary>The current animations' names, track by track ("" when none is set).</summary>
+		public override string ToString()
+		{
+			List<string> names = new List<string>();
+			foreach (TrackEntry entry in tracks)
+				if (entry != null)
+					names.Add(entry.Animation);
+			return string.Join(", ", names);
+		}
+	}
+
+	/// <summary>An animation set on a track.</summary>
+	public class TrackEntry
+	{
+		public readonly int TrackIndex;
+		public readonly string Animation;
+		public bool Loop;
+
+		public TrackEntry(int trackIndex, string animation, bool loop)
+		{
+			TrackIndex = trackIndex;
+			Animation = animation;
+			Loop = loop;
+		}
+
+		public override string ToString()
+		{
+			return Animation;
+		}
+	}
+
+	/// <summary>An event keyframe of an animation.</summary>
+	public class Event
+	{
+		public readonly EventData Data;
+		public int Int;
+		public float Float;
+		public string String;
+
+		public Event(EventData data)
+		{
+			Data = data;
+		}
+
+		public override string ToString()
+		{
+			return Data.Name;
+		}
+	}
+
+	public class EventData
+	{
+		public readonly string Name;
+
+		public EventData(string name)
+		{
+			Name = name;
+		}
+
+		public override string ToString()
+		{
+			return Name;
+		}
+	}
+}
