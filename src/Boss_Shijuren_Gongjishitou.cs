@@ -20,7 +20,7 @@ public class Boss_Shijuren_Gongjishitou : MonoBehaviour
 			Instantiate (shitoubaozha, transform.position, Quaternion.identity);
 			AchievementController.GetInistance ().SetEnemyOther (2);
 
-			if (HelperManager.state == HelperManager.HelperLevel.Level_1) {	
+			if (HelperManager.state == HelperManager.HelpState.NewPlayer) {	
 				FirstTeachManager.instance.Item ();
 			}
 

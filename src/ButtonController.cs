@@ -90,7 +90,7 @@ public class ButtonController  {
 		// twice.
 		ItemManager._SkillList.Add(houseCD);
 		
-		if(ParameterManager.superComboType!=SuperComboType.NONE)
+		if(ParameterManager.superComboType!=SuperComboType.Null)
 		{
 			superCombo = ParameterManager.player.FindChild("SuperCombo").GetComponent<SuperCombo>();
 			scCD = superBtn.GetComponentInChildren<SkillCD>();

@@ -668,7 +668,7 @@ public abstract class EnemyData : MonoBehaviour {
 
     public virtual void ScoreAndGold() {
         // No reward when the enemy reached the castle or during a boss battle.
-        if (isPlayerTrigger || HelperManager.state == GameState.BOSSBATTLE) {
+        if (isPlayerTrigger || ParameterManager.bossArray.Count > 0) {
             return;
         }
         //怪物死亡分数

@@ -521,8 +521,8 @@ public class FirstTeachManager : TeachManager
     //使用消耗品
     public void Item()
     {
-        // Runs only outside the guided help flow.
-        if (HelperManager.state == HelperManager.HelpState.none)
+        // Runs during the first tutorial.
+        if (HelperManager.state == HelperManager.HelpState.NewPlayer)
         {
             if (!continueBtn.gameObject.activeSelf)
             {

@@ -45,6 +45,8 @@ public class GameInfo : MonoBehaviour
         中文,
         English,
     }
+    //背景音乐编号(SoundManager.ChangeBgmClip)，1为战斗音乐
+    public static class BGM { public const int Main = 0; }
 
     public Networkselection networkselection;
     public IAP iap;

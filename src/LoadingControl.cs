@@ -21,7 +21,7 @@ IEnumerator loadScene()
 	yield return new WaitForSeconds (0.5f);
 
 	// The start helper state loads the tutorial scene; every other state loads the battle.
-	if(HelperManager.state == HelperState.start)
+	if(HelperManager.state == HelperManager.HelpState.NewPlayer)
 	{
 		async = Application.LoadLevelAsync ("Teach");
 	}

@@ -82,7 +82,7 @@ void Awake()
 	}
 	if (Logo) 
 	{
-		if(ParameterManager.language == Language.JapaneseAndKorean)
+		if(ParameterManager.language == GameInfo.Language.中文)
 		{
 			Logo.mainTexture = Resources.Load<Texture2D>("Textures/GameLogo");
 		}
@@ -173,7 +173,7 @@ void Update () {
 	{
 		// With this pay channel, Escape goes to the pay SDK's exit; otherwise it closes options or
 		// toggles the quit window.
-		if (ParameterManager.android_pay.Equals ("mobiledianxinPay")) 
+		if ("mobiledianxinPay".Equals (ParameterManager.android_pay)) 
 		{
 			Debug.Log("moblie exit");
 			Unipay.getInstance().callToPay ("exitGame", string.Empty);

@@ -46,7 +46,7 @@ public class MangaController : MonoBehaviour
 
     void Teach()
     {
-        if (HelperManager.state == HelperManager.HelpState.DunkStart)
+        if (HelperManager.state == HelperManager.HelpState.NewPlayer)
         {
             SceneManager.GetInistance().ToLoading();
         }

@@ -42,7 +42,7 @@ public class SkillPointMove : MonoBehaviour
 
     void Clear()
     {
-        if (HelperManager.state == HelperManager.HelpState.DunkStart)
+        if (HelperManager.state == HelperManager.HelpState.NewPlayer)
         {
             FirstTeachManager.instance.GetSkillPoint();
         }

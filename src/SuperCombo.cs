@@ -24,7 +24,7 @@ public abstract class SuperCombo : MonoBehaviour
     public bool isPlaying; //判定是否正在播放
 
     /// <summary>
-    /// cost stays at 0 for Huoqiangshou, because it is only read for the other types.
+    /// cost stays at 0 for Null (no super combo chosen), because it is only read for the other types.
     /// </summary>
     private int cost; //消耗的技能点
     private void Start()
@@ -44,8 +44,8 @@ public abstract class SuperCombo : MonoBehaviour
                 scSprite = Resources.Load("Prefabs/SuperCombo/SC_Shitupao") as GameObject;
                 break;
         }
-        //当不是火枪手的时候，为SuperCombo在其对应的位置附上实体
-        if (ParameterManager.superComboType != SuperComboType.Huoqiangshou)
+        //当选择了超级必杀（不是Null）的时候，为SuperCombo在其对应的位置附上实体
+        if (ParameterManager.superComboType != SuperComboType.Null)
         {
             // scData is indexed by the enum value, and ObstacleData reads scData[1] and scData[3]
             // for damage, so the enum order must match the data order.
@@ -92,7 +92,7 @@ public abstract class SuperCombo : MonoBehaviour
     /// </summary>
     public void Gongji()
     {
-        // Huoqiangshou has no case here, so Gongji does nothing for that type.
+        // Null has no case here, so Gongji does nothing when no super combo is chosen.
         switch (ParameterManager.superComboType)
         {
             case SuperComboType.Shandian:

@@ -14,6 +14,8 @@ namespace PathologicalGames
 	public class SpawnPool : MonoBehaviour
 	{
 		public string poolName = "";
+		/// <summary>Set in the scene: the pool's object is kept across scene loads.</summary>
+		public bool dontDestroyOnLoad;
 		public List<PrefabPool> _perPrefabPoolOptions = new List<PrefabPool>();
 		public Dictionary<string, PrefabPool> prefabPools = new Dictionary<string, PrefabPool>();
 
@@ -27,6 +29,8 @@ namespace PathologicalGames
 			if (string.IsNullOrEmpty(poolName))
 				poolName = gameObject.name.Replace("(Clone)", "").Replace("Pool", "");
 			PoolManager.Pools.Add(this);
+			if (dontDestroyOnLoad)
+				DontDestroyOnLoad(gameObject);
 
 			// A copy of another pool starts with the same options and none of its instances.
 			List<PrefabPool> options = _perPrefabPoolOptions;

@@ -59,7 +59,7 @@ namespace UnityEngine
 			get
 			{
 				Camera any = null;
-				foreach (GameObject go in Host.AllObjects())
+				foreach (GameObject go in Host.Objects())
 				{
 					if (!go.activeInHierarchy) continue;
 					Camera c = go.GetComponent<Camera>();
@@ -138,7 +138,7 @@ namespace UnityEngine
 			RaycastHit2D hit = new RaycastHit2D();
 			float best = distance;
 			Vector2 d = direction * (1f / System.Math.Max(direction.magnitude, 1e-5f));
-			foreach (GameObject go in Host.AllObjects())
+			foreach (GameObject go in Host.Objects())
 			{
 				Collider2D c = go.GetComponent<Collider2D>();
 				if (c == null || !c.enabled || !go.activeInHierarchy) continue;

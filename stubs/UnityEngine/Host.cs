@@ -50,7 +50,8 @@ namespace UnityEngine
 			else objects.Add(go);
 		}
 
-		internal static GameObject[] AllObjects() { return objects.ToArray(); }
+		/// <summary>Every object of the scene, in the order they were made.</summary>
+		public static GameObject[] Objects() { return objects.ToArray(); }
 
 		/// <summary>Runs a builder with Awake held back until every object and field is in place, as a scene load does.</summary>
 		public static void Build(Action build)
@@ -276,7 +277,7 @@ namespace UnityEngine
 				Print("The scene " + name + " has no builder yet: it stays on " + sceneName + ".");
 				return;
 			}
-			foreach (GameObject go in AllObjects())
+			foreach (GameObject go in Objects())
 				if (go.transform.parent == null && !go.kept) DestroyNow(go);
 			sceneName = name;
 			Build(build);
@@ -288,7 +289,7 @@ namespace UnityEngine
 		/// <summary>Forgets every object and timer, for a fresh start in the same process.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject go in AllObjects())
+			foreach (GameObject go in Objects())
 				if (go.transform.parent == null) DestroyNow(go);
 			objects.Clear();
 			behaviours.Clear();

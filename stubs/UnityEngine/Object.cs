@@ -39,7 +39,7 @@ namespace UnityEngine
 		}
 		public static T FindObjectOfType<T>() where T : Object
 		{
-			foreach (GameObject go in Host.AllObjects())
+			foreach (GameObject go in Host.Objects())
 			{
 				if (!go.activeInHierarchy) continue;
 				foreach (Component c in go.components)
@@ -169,7 +169,7 @@ namespace UnityEngine
 			if (name.Contains("/"))
 			{
 				string[] parts = name.Trim('/').Split(new[] { '/' }, 2);
-				foreach (GameObject go in Host.AllObjects())
+				foreach (GameObject go in Host.Objects())
 				{
 					if (go.trans.parent != null || go.name != parts[0] || !go.activeInHierarchy) continue;
 					Transform t = go.trans.Find(parts[1]);
@@ -177,13 +177,13 @@ namespace UnityEngine
 				}
 				return null;
 			}
-			foreach (GameObject go in Host.AllObjects())
+			foreach (GameObject go in Host.Objects())
 				if (go.name == name && go.activeInHierarchy) return go;
 			return null;
 		}
 		public static GameObject FindWithTag(string tag)
 		{
-			foreach (GameObject go in Host.AllObjects())
+			foreach (GameObject go in Host.Objects())
 				if (go.tag == tag && go.activeInHierarchy) return go;
 			return null;
 		}

@@ -179,7 +179,11 @@ namespace UnityEngine
 				else if (path.StartsWith("Sound") || path.StartsWith("Audio") || path.StartsWith("Music")) type = typeof(AudioClip);
 				else type = typeof(GameObject);
 			}
-			if (type == typeof(GameObject)) return Host.Asset(() => new GameObject(last));
+			if (type == typeof(GameObject))
+			{
+				if (path.StartsWith("Prefabs/")) Host.Print("(" + path + " has no builder: a blank placeholder)");
+				return Host.Asset(() => new GameObject(last));
+			}
 			if (type == typeof(Texture)) type = typeof(Texture2D);
 			Object placeholder = (Object)Activator.CreateInstance(type);
 			placeholder.name = last;
