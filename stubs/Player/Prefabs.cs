@@ -5,10 +5,24 @@ using static Player.Make;
 
 namespace Player
 {
-	static class Prefabs
+	static partial class Prefabs
 	{
+		/// <summary>The builders of each part of the game, each giving the prefab for a path or null.</summary>
+		static readonly Func<string, GameObject>[] parts = { Common };
+
 		/// <summary>The prefab for a Resources path, or null when there is no builder (a blank placeholder is then used).</summary>
 		public static GameObject Find(string path)
+		{
+			foreach (Func<string, GameObject> part in parts)
+			{
+				GameObject prefab = part(path);
+				if (prefab != null) return prefab;
+			}
+			return null;
+		}
+
+		/// <summary>The prefabs the first scene's pools load.</summary>
+		static GameObject Common(string path)
 		{
 			string name = path.Substring(path.LastIndexOf('/') + 1);
 			switch (path)

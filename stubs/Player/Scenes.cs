@@ -6,7 +6,7 @@ using static Player.Make;
 
 namespace Player
 {
-	static class Scenes
+	static partial class Scenes
 	{
 		/// <summary>The builder of a scene by name, or null when there is none yet.</summary>
 		public static Action Find(string name)
@@ -15,6 +15,7 @@ namespace Player
 			{
 				case Game.FirstScene: return First;
 				case "Main": return MainMenu;
+				// Each scene's builder is in its own file.
 				default: return null;
 			}
 		}

@@ -1,4 +1,4 @@
-// Stand-in for the Spine runtime: animation state, track entries and events (no skeleton is animated).
+// Stand-in for the Spine runtime: animation state, track entries and events (no bones move: each animation plays its length and fires its event keyframes).
 using System.Collections.Generic;
 
 namespace Spine
@@ -6,7 +6,8 @@ namespace Spine
 	/// <summary>
 	/// The animations set on a skeleton's tracks. SetAnimation makes an animation the current one
 	/// of its track; it stays current until another is set. ToString gives the current animation's
-	/// name. Nothing plays, so events come only from FireEvent.
+	/// name. Update plays each track through the animation's length in the skeleton's data (a
+	/// looping one starts over) and fires the event keyframes it passes.
 	/// </summary>
 	public class AnimationState
 	{
@@ -37,6 +38,35 @@ namespace Spine
 			TrackEntry entry = new TrackEntry(trackIndex, animationName, loop);
 			tracks[trackIndex] = entry;
 			return entry;
+		}
+
+		/// <summary>Moves every track on by delta seconds and fires the events passed.</summary>
+		public void Update(float delta)
+		{
+			if (owner == null || owner.skeletonDataAsset == null || delta <= 0)
+				return;
+			for (int i = 0; i < tracks.Count; i++)
+			{
+				TrackEntry entry = tracks[i];
+				Animation a;
+				if (entry == null || !owner.skeletonDataAsset.animations.TryGetValue(entry.Animation, out a) || a.duration <= 0)
+					continue;
+				float from = entry.Time, to = from + delta;
+				if (!entry.Loop)
+					to = System.Math.Min(to, a.duration);
+				entry.Time = entry.Loop ? to % a.duration : to;
+				foreach (KeyValuePair<float, string> e in a.events)
+				{
+					// The keyframe at t is passed in each cycle whose time t+k*duration lies in (from, to].
+					for (float t = e.Key; t <= to; t += a.duration)
+					{
+						if (t > from && tracks[i] == entry)
+							FireEvent(i, e.Value);
+						if (!entry.Loop)
+							break;
+					}
+				}
+			}
 		}
 
 		/// <summary>The track's current entry, or null.</summary>
@@ -83,6 +113,8 @@ namespace Spine
 		public readonly int TrackIndex;
 		public readonly string Animation;
 		public bool Loop;
+		/// <summary>Seconds played in the current cycle.</summary>
+		public float Time;
 
 		public TrackEntry(int trackIndex, string animation, bool loop)
 		{
@@ -94,6 +126,18 @@ namespace Spine
 		public override string ToString()
 		{
 			return Animation;
+		}
+	}
+
+	/// <summary>An animation's length and its event keyframes (time, name).</summary>
+	public class Animation
+	{
+		public readonly float duration;
+		public readonly List<KeyValuePair<float, string>> events = new List<KeyValuePair<float, string>>();
+
+		public Animation(float duration)
+		{
+			this.duration = duration;
 		}
 	}
 

@@ -1,4 +1,4 @@
-// Stand-in for the Spine Unity runtime: the skeleton components (nothing is drawn or animated).
+// Stand-in for the Spine Unity runtime: the skeleton components (nothing is drawn; the state plays each frame).
 using UnityEngine;
 
 /// <summary>A skeleton drawn from its data asset; here it only holds the asset.</summary>
@@ -25,5 +25,10 @@ public class SkeletonAnimation : SkeletonRenderer
 				animationState = new Spine.AnimationState(this, animationState);
 			return animationState;
 		}
+	}
+
+	void Update()
+	{
+		state.Update(Time.deltaTime * timeScale);
 	}
 }
