@@ -150,6 +150,7 @@ public class AchievementManager : MonoBehaviour {
 		msg.heroTexture.gameObject.SetActive(false);
 		msg.houseTexture.gameObject.SetActive(false);
 		msg.superComboTexture.gameObject.SetActive(false);
+		msg.modeSprite.gameObject.SetActive(false);
 		msg.itemSprite.gameObject.SetActive(false);
 		msg.goldNum.gameObject.SetActive(false);
     	ScoreTeachManager.instance.TeackEnd();

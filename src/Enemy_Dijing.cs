@@ -65,13 +65,11 @@ public class Enemy_Dijing : EnemyData
 		
 		rotate.enabled = true;
 
-		ScoreAndGold ();
-		
 		quanjiEffect.Spawn("Qiezi_quanji",me.position,Quaternion.identity);
 		
 		// Knocked to x = 13 at a random height in 2 to 19, since the int Range excludes its upper
 		// bound.
-		iTween.MoveTo(this.gameObject,iTween.Hash("x",13F,"y",UnityEngine.Random.Range(2,20),"speed",20,"easeType",iTween.EaseType.linear));
+		iTween.MoveTo(this.gameObject,iTween.Hash("x",13F,"y",UnityEngine.Random.Range(2,20),"speed",20,"easeType",iTween.EaseType.linear,"onComplete","ToDeath"));
 	}
 	
 	public override void EnemyMove()

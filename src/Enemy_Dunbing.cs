@@ -77,8 +77,6 @@ public class Enemy_Dunbing : EnemyData
 		
 		skeletAnim.timeScale = 1;
 
-		ScoreAndGold ();
-
 		quanjiEffect.Spawn("House_Qieziquanji",transform.position,Quaternion.identity);
 		
 		// When the knock-back tween ends, ToDeath is called and then the "siwang" event despawns

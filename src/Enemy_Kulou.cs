@@ -60,8 +60,6 @@ public class Enemy_Kulou : EnemyData {
 
         rotate.enabled = true;
 
-        ScoreAndGold();
-
         quanjiEffect.Spawn("House_Qieziquanji", transform.position, Quaternion.identity);
 
         // Flung off to the right; ToDeath runs when the tween ends.

@@ -62,8 +62,6 @@ public class Enemy_Weibing : EnemyData
 
         rotate.enabled = true;
 
-        ScoreAndGold();
-
         quanjiEffect.Spawn("House_Qieziquanji", transform.position, Quaternion.identity);
 
         // Flung to x 13 at speed 20; ToDeath runs on arrival.

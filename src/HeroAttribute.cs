@@ -124,7 +124,7 @@ public class HeroAttribute {
 
     //技能攻击力提升
     public float SkillUp() {
-        return PowerUp(lv) * skillForce;
+        return (PowerUp(lv) + lv + 1) * skillForce;
     }
 
     //CD减少

@@ -61,8 +61,8 @@ public class HeroUpgrade : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         //从ParameterManager类中获得英雄信息
-        ParameterManager._HeroMessage = ParameterManager.heroMessage[0];
-        ParameterManager._HeroAttribute = ParameterManager.heroAttribute[0];
+        ParameterManager._HeroMessage = ParameterManager.heroMessage[_ID];
+        ParameterManager._HeroAttribute = ParameterManager.heroAttribute[_ID];
 
         attribute = ParameterManager._HeroAttribute;//初始化英雄属性类
 	}

@@ -77,9 +77,6 @@ public class HouseAttribute
 
             lv = LvUp();
             health = HealthUp();
-            // Each level-up adds 0.03 to skillForce, while Init adds only 0.01 per level. A house
-            // upgraded in play can therefore end with a different skillForce than one rebuilt by
-            // Init at the same level.
             skillForce = SkillForceUp();
             cdTime = CDTimeUp();
             _Health += 0.1f;
@@ -111,7 +108,7 @@ public class HouseAttribute
     }
     public float SkillForceUp()
     {
-        return skillForce + 0.03f;
+        return skillForce + 0.01f;
     }
     public float CDTimeUp()
     {

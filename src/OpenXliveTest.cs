@@ -161,7 +161,9 @@ public class OpenXliveTest : MonoBehaviour
     {
         if (products == null)
         {
-            return;
+            //本次没有发起购买(如平台报告已拥有的耐久商品)，按报告的商品编号"WN0x"发放
+            products = Id;
+            heroID = int.Parse(Id.Substring(2)) - 1;
         }
         Debug.Log("tester test   GetDurableItemId");
         Debug.Log(Id);

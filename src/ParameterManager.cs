@@ -400,11 +400,16 @@ public class ParameterManager
 	/// 设置道具选择信息
 	/// </summary>
 	public static void SetItemSelectInfo() {
-		// Names are written with ToString so they match the cases in ItemSelect. With one entry,
-		// slot 2 is left untouched; any count other than 1 or 2 writes nothing.
+		// Names are written with ToString so they match the cases in ItemSelect. A slot left empty
+		// is written as an empty name, which reads back as absent (slot 2 then repeats slot 1).
 		switch(itemToggles.Count) {
+			case 0:
+				GameInfoManager.GetInstance().SetItemSelectInfo(1, string.Empty);
+				GameInfoManager.GetInstance().SetItemSelectInfo(2, string.Empty);
+				break;
 			case 1:
 				GameInfoManager.GetInstance().SetItemSelectInfo(1, itemToggles[0].ToString());
+				GameInfoManager.GetInstance().SetItemSelectInfo(2, string.Empty);
 				break;
 			case 2:
 				GameInfoManager.GetInstance().SetItemSelectInfo(1, itemToggles[0].ToString());
@@ -778,7 +783,7 @@ public class ParameterManager
 			// TimeSpan parts share one sign, so all three at or below zero means the due time has
 			// been reached.
 			if(tempTime.Hours <= 0 && tempTime.Minutes <= 0 && tempTime.Seconds <= 0) {
-				int oldMinutes = tempTime.Hours * 60 + tempTime.Minutes;
+				int oldMinutes = tempTime.Days * 24 * 60 + tempTime.Hours * 60 + tempTime.Minutes;
 				Debug.Log((oldMinutes / -3 + 1));
 				// Integer division truncates toward zero. The player gets one point for the due
 				// time plus one for each full 3 minutes since. Example: due 10 minutes ago gives

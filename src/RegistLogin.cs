@@ -635,6 +635,7 @@ public class RegistLogin
 			if(jd["data"]["user"]["physicalValue"]!=null)
 				ParameterManager.physicalValue=DecodeToInt(jd["data"]["user"]["physicalValue"].ToString());
 			else ParameterManager.physicalValue=50;
+			GameInfoManager.GetInstance().SetPhysicalValue(ParameterManager.physicalValue);
 			if(jd["data"]["user"]["physicalTime"]!=null)
 			PhysicalValue.SaveTime(jd["data"]["user"]["physicalTime"].ToString());
 			else PhysicalValue.SaveTime(DateTime.Now);
@@ -658,6 +659,8 @@ public class RegistLogin
 			}
 			ParameterManager.levelHighScore=DecodeToInt(jd["data"]["leaderboards"]["levelhighscore"].ToString());
 			ParameterManager.endlessHighScore=DecodeToInt(jd["data"]["leaderboards"]["endlesshighscore"].ToString());			
+			GameInfoManager.GetInstance().SetLevelHighScore(ParameterManager.levelHighScore);
+			GameInfoManager.GetInstance().SetEndlessHighScore(ParameterManager.endlessHighScore);
 			StageDecode(jd["data"]["user"]["stageInfo"].ToString(),GameInfoManager.GetInstance().GetAllStageInfo());
 			
 			HeroLevelDecode(jd["data"]["hero"]["heroLevel"].ToString(),ParameterManager.heroAttribute);

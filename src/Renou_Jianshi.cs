@@ -115,6 +115,7 @@ using PathologicalGames;
 				switch(data.GetType().ToString()){
 				case "Boss_Shijuren_Shitou":
 				case "Boss_Yaosai_Zhongnu":
+				case "Boss_Yaosai_Huopao":
 				case "Enemy_GoldEnemyHuowu":
 				case "Boss_Heiyanlong":
 				case "Boss_Heiyanlong_huoqiuRotate":

@@ -204,6 +204,7 @@ public class Renou_Qiangshou : MonoBehaviour
 		// EnemyData, so a new boss type has to be listed here.
 		case "Boss_Shijuren_Shitou":
 		case "Boss_Yaosai_Zhongnu":
+		case "Boss_Yaosai_Huopao":
 		case "Enemy_GoldEnemyHuowu":
 		case "Boss_Heiyanlong":
 		case "Boss_Heiyanlong_huoqiuRotate":

@@ -137,6 +137,7 @@ public class ScoreManager : MonoBehaviour
             else if (ret == 1)
             {
                 FloatingWindowManager.GetInistance().SpawnWarnning("昵称已存在");
+                FloatingWindowManager.GetInistance().CloseWwwLoad();
             }
             isLoad = false;
         }

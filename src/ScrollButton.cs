@@ -30,10 +30,12 @@ public class ScrollButton : MonoBehaviour
 		if (buttonType == ButtonType.last)
 		{
 			scrollBar.value -= moveValue;
+			HeroBookSpeak.Last();
 		}
 		else if (buttonType == ButtonType.next)
 		{
 			scrollBar.value += moveValue;
+			HeroBookSpeak.Next();
 		}
 	}
 }

@@ -117,6 +117,13 @@ public class SelectLevelManager : MonoBehaviour
         if (selectLevel[levelID].value)
         {
             ParameterManager.nowLevelId = levelID;
+            //关卡按钮显示本章各关的星数，未解锁的关卡不能选
+            SelectSceneButton[] stages = GetComponentsInChildren<SelectSceneButton>(true);
+            for (int i = 0; i < stages.Length; i++)
+            {
+                stages[i].SetValue(i, GameInfoManager.GetInstance().GetScoreStarInfo(levelID, i));
+                stages[i].GetComponent<UIButton>().enabled = levelID < ParameterManager.levelUnlocked || i <= ParameterManager.stageUnlocked;
+            }
         }
     }
  

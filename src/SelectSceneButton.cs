@@ -31,11 +31,9 @@ public class SelectSceneButton : MonoBehaviour
     {
         levelNum = level;
         levelNumLabel.text = (levelNum + 1).ToString();
-        // num above the star sprite count would index out of range; stars are only turned on here,
-        // never off.
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < star.Length; i++)
         {
-            star[i].enabled = true;
+            star[i].enabled = i < num;
         }
     }
 }

@@ -47,10 +47,13 @@ public class MainMenuTests
 	public void MenuButtonsAskForTheirScenes()
 	{
 		Play.ToMain(true);
-		Play.Do("click touristBtn", "click bookBtn", "wait 0.1", "click achiBtn", "wait 0.1", "click scoreBtn", "wait 0.1", "click storeBtn");
-		Assert.Contains("The scene Book has no builder yet: it stays on Main.", Host.Log);
-		Assert.Contains("The scene Achievement has no builder yet: it stays on Main.", Host.Log);
-		Assert.Contains("The scene Score has no builder yet: it stays on Main.", Host.Log);
+		Play.Do("click touristBtn", "click bookBtn", "wait 0.1");
+		Assert.Equal("Book", Host.sceneName);
+		Play.Do("click backButton", "wait 0.1", "click achiBtn", "wait 0.1");
+		Assert.Equal("Achievement", Host.sceneName);
+		Play.Do("click backBtn", "wait 0.1", "click scoreBtn", "wait 0.1");
+		Assert.Equal("Score", Host.sceneName);
+		Play.Do("click backBtn", "wait 0.1", "click storeBtn");
 		Assert.NotNull(Play.Find("StoreUI(Clone)"));
 		Assert.Equal("Main", Host.sceneName);
 	}

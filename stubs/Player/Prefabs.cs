@@ -8,7 +8,7 @@ namespace Player
 	static partial class Prefabs
 	{
 		/// <summary>The builders of each part of the game, each giving the prefab for a path or null.</summary>
-		static readonly Func<string, GameObject>[] parts = { Common };
+		static readonly Func<string, GameObject>[] parts = { Common, StoreAndBook, SelectScenePart, Battle };
 
 		/// <summary>The prefab for a Resources path, or null when there is no builder (a blank placeholder is then used).</summary>
 		public static GameObject Find(string path)
@@ -41,9 +41,9 @@ namespace Player
 				case "Prefabs/Object/WWWLoading":
 					return Obj(name);
 				// What enemies drop, and its effects.
-				case "Prefabs/Object/GoldL": return Drop<GoldMove>(name, m => { m.force = 3; m.flySpeed = 8; m.goldNum = 50; });
-				case "Prefabs/Object/GoldM": return Drop<GoldMove>(name, m => { m.force = 3; m.flySpeed = 8; m.goldNum = 20; });
-				case "Prefabs/Object/GoldS": return Drop<GoldMove>(name, m => { m.force = 3; m.flySpeed = 8; m.goldNum = 5; });
+				case "Prefabs/Object/GoldL": return Drop<GoldMove>(name, m => { m.force = 3; m.flySpeed = 8; m.goldNum = 100; });
+				case "Prefabs/Object/GoldM": return Drop<GoldMove>(name, m => { m.force = 3; m.flySpeed = 8; m.goldNum = 10; });
+				case "Prefabs/Object/GoldS": return Drop<GoldMove>(name, m => { m.force = 3; m.flySpeed = 8; m.goldNum = 1; });
 				case "Prefabs/Object/Ring": return Drop<RingMove>(name, m => { m.force = 3; m.flySpeed = 8; m.goldNum = 1; });
 				case "Prefabs/Object/HealthItem": return Drop<ItemMove>(name, m => { m.force = 3; m.flySpeed = 8; m.goldNum = 1; });
 				case "Prefabs/Object/ScoreFish": return Drop<ScoreMove>(name, m => { m.force = 3; m.flySpeed = 8; m.score = 100; });

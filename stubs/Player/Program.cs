@@ -146,9 +146,12 @@ namespace Player
 			return c;
 		}
 
-		/// <summary>An active object by name, or by a path "Parent/Child" of its last names.</summary>
+		/// <summary>An active object by name, or by a path "Parent/Child" of its last names; "#N" at the end picks the N-th of several.</summary>
 		public static GameObject Find(string path)
 		{
+			int hash = path.LastIndexOf('#'), nth;
+			if (hash < 0 || !int.TryParse(path.Substring(hash + 1), out nth)) nth = 1;
+			else path = path.Substring(0, hash);
 			string[] parts = path.Split('/');
 			foreach (GameObject go in Host.Objects())
 			{
@@ -156,7 +159,7 @@ namespace Player
 				Transform t = go.transform;
 				int i = parts.Length - 2;
 				while (i >= 0 && t.parent != null && t.parent.name == parts[i]) { t = t.parent; i--; }
-				if (i < 0) return go;
+				if (i < 0 && --nth == 0) return go;
 			}
 			return null;
 		}
@@ -187,6 +190,8 @@ namespace Player
 			if (input != null) sb.Append(" [").Append(input.value).Append(']');
 			UISprite sprite = t.GetComponent<UISprite>();
 			if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName)) sb.Append(" <").Append(sprite.spriteName).Append('>');
+			UITexture texture = t.GetComponent<UITexture>();
+			if (texture != null && texture.mainTexture != null) sb.Append(" <").Append(texture.mainTexture.name).Append('>');
 			UIToggle toggle = t.GetComponent<UIToggle>();
 			if (toggle != null) sb.Append(toggle.value ? " (on)" : " (off)");
 			UIProgressBar bar = t.GetComponent<UIProgressBar>();

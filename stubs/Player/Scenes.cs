@@ -15,6 +15,13 @@ namespace Player
 			{
 				case Game.FirstScene: return First;
 				case "Main": return MainMenu;
+				case "Achievement": return Achievement;
+				case "Book": return Book;
+				case "Score": return Score;
+				case "SelectScene": return SelectScene;
+				case "Loading": return Loading;
+				case "Battle": return Battle;
+				case "Settlement": return Settlement;
 				// Each scene's builder is in its own file.
 				default: return null;
 			}
@@ -30,6 +37,10 @@ namespace Player
 			sound.AddComponent<SoundManager>();
 			sound.AddComponent<QuitSaveData>();
 			sound.AddComponent<CustomCount>();
+			// Stamina comes back through the whole run, so its clock is kept with the sound object.
+			sound.AddComponent<PhysicalValue>();
+			// The WP8 billing bridge, kept with the sound object: the platform finds it once, after the first scene.
+			Obj("OpenXliveTest", sound).AddComponent<OpenXliveTest>();
 			Obj("GameInits").AddComponent<GameInits>();
 			GameObject pools = Obj("Pools");
 			foreach (string name in new[] { "EnemyBullet", "Gold", "Buff", "SuperCombo", "House", "FloatingWindow" })
@@ -37,6 +48,7 @@ namespace Player
 				SpawnPool pool = Obj(name + "Pool", pools).AddComponent<SpawnPool>();
 				pool.poolName = name;
 				pool.dontDestroyOnLoad = true;
+				foreach (string path in Prefabs.PoolPrefabs(name)) pool._perPrefabPoolOptions.Add(new PrefabPool(((GameObject)Resources.Load(path)).transform));
 			}
 		}
 

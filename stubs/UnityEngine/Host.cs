@@ -101,6 +101,8 @@ namespace UnityEngine
 		internal static void ActivationChanged(GameObject go, bool nowActive)
 		{
 			if (go.isAsset) return;
+			// The children as they were: one a script parents here in its OnEnable is already active.
+			Transform[] children = go.transform.children.ToArray();
 			foreach (Component c in go.components.ToArray())
 			{
 				MonoBehaviour b = c as MonoBehaviour;
@@ -117,8 +119,8 @@ namespace UnityEngine
 				}
 				if (go.activeInHierarchy != nowActive) return;
 			}
-			foreach (Transform child in go.transform.children.ToArray())
-				if (child.go.activeFlag) ActivationChanged(child.go, nowActive);
+			foreach (Transform child in children)
+				if (child.parent == go.transform && child.go.activeFlag) ActivationChanged(child.go, nowActive);
 		}
 
 		/// <summary>Calls a script's message method by name, as Unity does; true if the script has it.</summary>
@@ -239,6 +241,12 @@ namespace UnityEngine
 				Ending(c, c.go.activeInHierarchy);
 				c.go.components.Remove(c);
 				return;
+			}
+			if (go.activeInHierarchy)
+			{
+				// As in Unity, the scripts of the object and its children get OnDisable before any of their components is gone.
+				go.activeFlag = false;
+				ActivationChanged(go, false);
 			}
 			foreach (Transform child in go.transform.children.ToArray()) DestroyNow(child.go);
 			bool active = go.activeInHierarchy;

@@ -274,7 +274,8 @@ namespace UnityEngine
 				if (map.TryGetValue((Object)value, out mapped)) result = mapped;
 				return true;
 			}
-			if (type.IsValueType) return true;
+			// A serializable struct of the scripts (a group of Inspector fields) is copied field by field, as a class is.
+			if (type.IsValueType && (!type.IsSerializable || type.Assembly == engine || type.Assembly == typeof(object).Assembly)) return true;
 			if (value is Array)
 			{
 				Array a = (Array)value;
@@ -300,7 +301,7 @@ namespace UnityEngine
 				result = n;
 				return true;
 			}
-			if (type.IsSerializable && type.IsClass && !(value is IEnumerable))
+			if (type.IsSerializable && !(value is IEnumerable))
 			{
 				object n = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(value.GetType());
 				for (Type t = value.GetType(); t != null && t != typeof(object); t = t.BaseType)
@@ -327,7 +328,8 @@ namespace UnityEngine
 	public class AndroidJavaObject : IDisposable
 	{
 		public AndroidJavaObject(string className, params object[] args) { }
-		public T GetStatic<T>(string fieldName) { return default(T); }
+		/// <summary>An object field (such as currentActivity) is another object whose calls do nothing.</summary>
+		public T GetStatic<T>(string fieldName) { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(fieldName) : default(T); }
 		public void Call(string methodName, params object[] args) { }
 		public void Dispose() { }
 	}
