@@ -92,7 +92,8 @@ public class Boss_Yaosai : MonoBehaviour
 		if (health <= 0) {
 			if (!isDeath) {
 				isDeath = true;
-				CancelInvoke ("Shoot");
+				CancelInvoke ("ZhongnuShoot");
+				CancelInvoke ("HuopaoShoot");
 				cheAnim.state.SetAnimation (0, "siwang", false);
 				huopao.anim.state.SetAnimation (0, "siwang", false);
 				huopao.gameObject.collider2D.enabled = false;

@@ -12,6 +12,8 @@ public class ButtonController  {
 	const string RENOUGONGZHU = "Renougongzhu";
 	const string SHIMOZHAOHUANSHI = "Shimozhaohuanshi";
 	const string GEJI = "Geji";
+	const string MAONIANG = "Maoniang";
+	const string JISI = "Jisi";
 	
 	public UIButton topBtn;
 	public UIButton centerBtn;
@@ -34,7 +36,9 @@ public class ButtonController  {
 		{"Jinglinggongshou",3},
 		{"Renougongzhu",4},
 		{"Shimozhaohuanshi",5},
-		{"Geji",6}
+		{"Geji",6},
+		{"Maoniang",7},
+		{"Jisi",8}
 	};
 	
 	SkillCD _SkillCD;
@@ -170,6 +174,12 @@ public class ButtonController  {
 				cd.time = ParameterManager.heroAttribute[dx[_Str]].cdTime;
 				break;
 			case GEJI:
+				cd.time = ParameterManager.heroAttribute[dx[_Str]].cdTime;
+				break;
+			case MAONIANG:
+				cd.time = ParameterManager.heroAttribute[dx[_Str]].cdTime;
+				break;
+			case JISI:
 				cd.time = ParameterManager.heroAttribute[dx[_Str]].cdTime;
 				break;
 		}

@@ -6,7 +6,7 @@ using PathologicalGames;
 
 /// <summary>
 /// EndlessEnemy picks a random wave config, schedules each entry's spawning, and destroys itself
-/// once the timed spawners finish.
+/// once every entry has finished.
 /// </summary>
 public class EndlessEnemy : MonoBehaviour
 {
@@ -125,22 +125,20 @@ public class EndlessEnemy : MonoBehaviour
     /// </summary>
     IEnumerator AddEnemySpawn(EnemySpawnOfTime enemy, float startTime, float endTime)
     {
+        spwanNum ++;
         yield return new WaitForSeconds(startTime);
-        // An interval of 0 means a single immediate batch, and it does not change the counter.
+        // An interval of 0 means a single immediate batch.
         if (enemy.enemyInterval != 0)
         {
             // Spawn is called from Update on every frame while this window is open.
             spawn += enemy.StartSpawn;
-            spwanNum ++;
             yield return new WaitForSeconds(endTime - startTime);
             spawn -= enemy.StartSpawn;
-            spwanNum--;
         }else
         {
             enemy.SpwanEnemy(enemy.enemyName);
         }
-        // The count only drops when a timed window ends. An instant entry that finishes while the
-        // count is still 0 destroys the object early.
+        spwanNum--;
         if(spwanNum <= 0)
         {
             Destroy(gameObject);

@@ -60,7 +60,7 @@ public class EnemySpawnOfTime {
             }
             else {
                 _Tran = pool.Spawn(enemyName, enemyPos + deviation, Quaternion.identity);
-                if (enemyName.Contains ("Enemy") || enemyName.Contains("Baoxiang")) {
+                if ((enemyName.Contains ("Enemy") || enemyName.Contains("Baoxiang")) && !enemyName.Contains ("GoldEnemy")) {
                     // Gives the enemy its owning pool so it can return itself there.
                     _Tran.GetComponent<EnemyData>().spawnPool = pool;
                 }

@@ -85,11 +85,24 @@ public class GameManager : MonoBehaviour
       // as a loss.
       if (ParameterManager.nowHealth <= 0)
       {
-        if (ParameterManager.isGuardStone == 2)
+        //房屋倒下时打开复活窗口：settlement为-1时等待选择，1为复活继续，0为结算
+        if (settlement == -1)
         {
-          ParameterManager.SetGuardStoneState(1);
+          BattleRevive.instance.OpenWindow();
         }
-        Settlement(0);
+        else if (settlement == 1)
+        {
+          settlement = -1;
+          ParameterManager.InitPlayerHealth();
+        }
+        else
+        {
+          if (ParameterManager.isGuardStone == 2)
+          {
+            ParameterManager.SetGuardStoneState(1);
+          }
+          Settlement(0);
+        }
       }
       else if(GameTimer.gameTime > ParameterManager.maxStateProgress)
       {

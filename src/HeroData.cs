@@ -95,6 +95,11 @@ public abstract class HeroData : MonoBehaviour{
     {
         if (skillBuff)
         {
+            //技能开始或结束时改写了爆发力系数，以改写后的值为准重新加成（结束Buff时还原为它）
+            if (ParameterManager.modeFactor[heroID] != _Factor * 1.5f)
+            {
+                SetPowerFactor();
+            }
             // Time.deltaTime inside FixedUpdate returns the fixed step, so the countdown still
             // runs in real seconds.
             skillBuffTime -= Time.deltaTime;

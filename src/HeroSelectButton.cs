@@ -62,6 +62,9 @@ public class HeroSelectButton : MonoBehaviour
         {
             Show(ReformController.instance.transform.FindChild(spots[i]), names[i]);
         }
+        //新手教学：英雄上阵后关闭提示，结束引导
+        SecondTeachManager.instance.CloseCol();
+        SecondTeachManager.instance.HelperEnd();
     }
 
     /// <summary>

@@ -64,6 +64,13 @@ public class ReformManager : MonoBehaviour
 		/// </summary>
 		public void GameStart()
 		{
+            //引导状态下
+            if (HelperManager.state == HelperManager.HelpState.SecondBattle)
+            {
+                FloatingWindowManager.GetInistance().SpawnWarnning("请先上阵英雄再开始游戏");
+                return;
+            }
+
             if(ParameterManager.infinitePhysical == 0)
             {
                 if (ParameterManager.nowStageId == -1)
@@ -82,13 +89,6 @@ public class ReformManager : MonoBehaviour
                 ParameterManager.SetPhysicalValue(-value);
             }
  
-            //引导状态下
-            if (HelperManager.state == HelperManager.HelpState.SecondBattle)
-            {
-                FloatingWindowManager.GetInistance().SpawnWarnning("请先上阵英雄再开始游戏");
-                return;
-            }
-
 			reformWindow.SetActive(false);
 			gameStartButton.gameObject.SetActive(false);
 			SelectHouse.instance.DeleteHouse();

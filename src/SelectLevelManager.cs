@@ -142,6 +142,7 @@ public class SelectLevelManager : MonoBehaviour
             FloatingWindowManager.GetInistance().SpawnWarnning("时间还没到，请稍等");
             return;
         }
+        GoldStageController.StartTime();//进入金币关卡后重新开始冷却
         ParameterManager.nowLevelId = -2;
         ParameterManager.nowStageId = -2;
         SceneManager.GetInistance().ToLoading();

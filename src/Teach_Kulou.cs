@@ -64,9 +64,9 @@ public class Teach_Kulou : EnemyData {
     {
         // The tween is stopped before Destroy so it does not keep driving a destroyed object.
         iTween.Stop(gameObject);
-        // Once the shared counter passes 9, every further Despawn calls FirstKillEnd again.
+        // The tenth kill ends the wave once; later kills leave the lesson alone.
         FirstTeachManager.enemyNum++;
-        if ( FirstTeachManager.enemyNum > 9)
+        if ( FirstTeachManager.enemyNum == 10)
         {
             FirstTeachManager.instance.FirstKillEnd();
         }

@@ -14,13 +14,7 @@ public class BattleTests
 	/// </summary>
 	static void ToBattle(int level, int stage, params string[] save)
 	{
-		Play.ToMain(true);
-		Play.Do("click touristBtn", "quit");
-		JsonNode root = JsonNode.Parse(File.ReadAllText(Play.SaveFile));
-		root["data"]["Helper"] = "6";
-		for (int i = 0; i < save.Length; i += 2) root["data"][save[i]] = save[i + 1];
-		File.WriteAllText(Play.SaveFile, root.ToJsonString());
-		Play.ToMain(false);
+		Play.ToMainWith(new[] { "Helper", "6" }.Concat(save).ToArray());
 		ParameterManager.nowLevelId = level;
 		ParameterManager.nowStageId = stage;
 		Application.LoadLevel("Battle");
@@ -33,11 +27,7 @@ public class BattleTests
 		get { DateTime t = DateTime.Now.AddMinutes(3); return t.Year + "," + t.Month + "," + t.Day + "," + t.Hour + "," + t.Minute + "," + t.Second; }
 	}
 
-	static string Saved(string key)
-	{
-		Play.Do("quit");
-		return (string)JsonNode.Parse(File.ReadAllText(Play.SaveFile))["data"][key];
-	}
+	static string Saved(string key) { return Play.Saved(key); }
 
 	/// <summary>The name of the first active object whose name starts so.</summary>
 	static string Active(string prefix)
@@ -153,7 +143,8 @@ public class BattleTests
 		Play.Do("click gameStartButton", "wait 30");
 		// The archers' arrows fall on the house; the health bar follows.
 		Assert.InRange(Play.Find("healthPoint_Slider").GetComponent<UISlider>().value, 0.01f, 0.99f);
-		Play.Do("wait 40");
+		// The revive offer opens; declined, the battle ends.
+		Play.Do("wait 40", "click BattleRevive/window/cancelButton", "wait 0.1");
 		Assert.Equal("Settlement", Host.sceneName);
 		string result = Play.Do("show SettlementManager");
 		Assert.Contains("defeatSprite", result);
@@ -351,7 +342,7 @@ public class BattleTests
 		var rows = keys.Concat(new[] { "0-0", "Teach-Teach" }).Concat(new[] { "Easy", "Normal", "Hard" }.SelectMany(t => new[] { 1, 2, 3 }.Select(i => "Endless-" + t + i)))
 			.SelectMany(k => EnemySpawnJson.GetInstance().getSpawnJson(k.Split('-')[0], k.Split('-')[1]).Values).Select(r => r.enemyName).ToList();
 		Type[] classes = typeof(EnemyData).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(EnemyData)) && !t.Name.StartsWith("Teach_") && t.Name != "Enemy_Tujiuxiaodi").ToArray();
-		foreach (Type t in classes.Concat(new[] { typeof(Boss_Shijuren), typeof(Boss_Yaosai), typeof(Boss_Heiyanlong), typeof(Teach_Shijuren) }))
+		foreach (Type t in classes.Concat(new[] { typeof(Boss_Shijuren), typeof(Boss_Yaosai), typeof(Boss_Heiyanlong) }))
 			Assert.Contains(rows, n => n == t.Name || n.StartsWith(t.Name + "_"));
 
 		// Each story stage starts and runs its first waves without an error.

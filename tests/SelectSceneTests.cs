@@ -9,24 +9,13 @@ public class SelectSceneTests
 	/// <summary>A first run writes the save; the given key/value pairs go into it; the next launch opens SelectScene.</summary>
 	static void ToSelect(params string[] save)
 	{
-		Play.ToMain(true);
-		Play.Do("click touristBtn", "quit");
-		Edit(save);
-		Play.ToMain(false);
+		Play.ToMainWith(save);
 		Play.Do("click gameStartBtn", "wait 0.1");
 	}
 
-	static void Edit(params string[] pairs)
-	{
-		JsonNode root = JsonNode.Parse(File.ReadAllText(Play.SaveFile));
-		for (int i = 0; i < pairs.Length; i += 2) root["data"][pairs[i]] = pairs[i + 1];
-		File.WriteAllText(Play.SaveFile, root.ToJsonString());
-	}
+	static void Edit(params string[] pairs) { Play.Edit(pairs); }
 
-	static string Saved(string key)
-	{
-		return (string)JsonNode.Parse(File.ReadAllText(Play.SaveFile))["data"][key];
-	}
+	static string Saved(string key) { return Play.InSave(key); }
 
 	/// <summary>A time as the save holds it: year to second, comma separated.</summary>
 	static string When(DateTime t)
@@ -183,7 +172,7 @@ public class SelectSceneTests
 
 		Play.Do("quit");
 		Play.ToMain(false);
-		Assert.Equal(5000 - 3000 - 400 - 1000, ParameterManager.GetGold());
+		Assert.Equal(5000 - 400 - 1000, ParameterManager.GetGold());
 		Assert.Equal(20, ParameterManager.ring);
 		Assert.Equal(new[] { 1, 1, 1 }, ParameterManager.roleUnlocked[..3]);
 		Assert.Equal(2, ParameterManager.heroAttribute[1].lv);

@@ -31,16 +31,23 @@ public class EventDelegate
 	}
 
 	/// <summary>
-	/// Calls each entry once, in order. An entry removed by an earlier callback is skipped; one
-	/// added during the call waits for the next call.
+	/// Calls the entries in order, as NGUI does: it walks the list itself, so when a callback
+	/// changes the list (Set, Remove), the entry now at its place runs next, and one added at the
+	/// end runs in the same call.
 	/// </summary>
 	public static void Execute(List<EventDelegate> list)
 	{
 		if (list == null) return;
-		EventDelegate[] snapshot = list.ToArray();
-		for (int i = 0; i < snapshot.Length; i++)
+		for (int i = 0; i < list.Count; )
 		{
-			if (snapshot[i] != null && list.Contains(snapshot[i])) snapshot[i].Execute();
+			EventDelegate del = list[i];
+			if (del != null)
+			{
+				del.Execute();
+				if (i >= list.Count) break;
+				if (list[i] != del) continue;
+			}
+			++i;
 		}
 	}
 

@@ -135,7 +135,11 @@ namespace PathologicalGames
 			}
 			else
 			{
+				// A new instance is made in place, and its OnEnable has run there.
 				inst = NewInstance(pos, rot);
+				spawned.Add(inst);
+				inst.gameObject.SetActive(true);
+				return inst;
 			}
 			spawned.Add(inst);
 			inst.position = pos;
@@ -201,8 +205,6 @@ namespace PathologicalGames
 			go.name = prefab.name + nameNumber.ToString("000");
 			Transform inst = go.transform;
 			inst.parent = spawnPool.transform;
-			inst.position = pos;
-			inst.rotation = rot;
 			return inst;
 		}
 

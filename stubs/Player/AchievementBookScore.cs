@@ -49,6 +49,9 @@ namespace Player
 			ScoreTeachManager lesson = teach.AddComponent<ScoreTeachManager>();
 			lesson.cols = new[] { Obj("col", teach, false) };
 			lesson.writer = Part<UILabel>(teach, "textLabel").gameObject.AddComponent<TypewriterEffect>();
+			// The speaker's name and face are part of the text box, shown and hidden with it.
+			lesson.textName = Part<UILabel>(lesson.writer.gameObject, "textName");
+			lesson.textImage = Part<UITexture>(lesson.writer.gameObject, "textImage");
 			Wire(lesson, ui, teach);
 		}
 

@@ -15,10 +15,7 @@ namespace Player
 		/// </summary>
 		static void Battle()
 		{
-			GameObject camera = Obj("Main Camera");
-			camera.tag = "MainCamera";
-			camera.transform.position = new Vector3(0, 0, -10);
-			camera.AddComponent<Camera>();
+			MainCamera();
 
 			// The world: the house is built on "Player" at the start; enemies come from the right.
 			GameObject player = Obj("Player");
@@ -58,6 +55,7 @@ namespace Player
 			game.scoreIcon = Obj("scoreIcon", window).transform;
 			game.scorePos = Obj("scorePos", window).transform;
 			ReformWindow(ui);
+			SecondTeach(ui);
 			PauseWindow(ui);
 
 			GameObject revive = Obj("BattleRevive", ui);

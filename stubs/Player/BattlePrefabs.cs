@@ -1,5 +1,6 @@
 // Stand-in for the Unity player: the battle's prefabs (heroes and their pools, houses, enemies, enemy bullets, effects), built in code with the game's real scripts.
 using System;
+using System.Linq;
 using PathologicalGames;
 using UnityEngine;
 using static Player.Make;
@@ -24,7 +25,8 @@ namespace Player
 			switch (pool)
 			{
 				case "Buff": return new[] { "Prefabs/Effect/Enemy_Shouji", "Prefabs/Effect/Debuff_zhuoshao", "Prefabs/Effect/Debuff_bingdong", "Prefabs/Effect/Monv_Chongneng", "Prefabs/Effect/Monv_jiguangjizhong_hong", "Prefabs/Effect/Monv_Boom" };
-				case "SuperCombo": return new[] { "Prefabs/Effect/House_Qieziquanji", "Prefabs/Effect/Qiezi_quanji" };
+				case "SuperCombo": return new[] { "Prefabs/Effect/House_Qieziquanji", "Prefabs/Effect/Qiezi_quanji" }.Concat(superComboPool).ToArray();
+				case "House": return housePool;
 				default: return new string[0];
 			}
 		}
@@ -77,6 +79,8 @@ namespace Player
 					SkillPointMove move = fly.GetComponent<SkillPointMove>();
 					move.anim = fly.GetComponent<Animator>();
 					move.moveTime = 1f;
+					// It bursts out, then its clip's end event sends it to the counter.
+					fly.AddComponent<AnimatorStates>().states = new[] { "chuxian:0.5|Move@0.5" };
 					return fly;
 				// The Buff pool's effects: a hit, the debuffs that follow their enemy, the witch's charge and burst.
 				case "Prefabs/Effect/Enemy_Shouji":
@@ -204,6 +208,7 @@ namespace Player
 					}
 					break;
 			}
+			SkillParts(hero, body);
 			Own(hero, body);
 			return root;
 		}
@@ -246,6 +251,7 @@ namespace Player
 					Options(pool, new Func<string, GameObject>[] { Guangqiang, Shizi, Guangdan, Xiaoguangdan }, "Jisi_guangqiang", "Jisi_shizi", "Jisi_guangdan", "Jisi_xiaoguangdan");
 					break;
 			}
+			SkillOptions(pool, pn);
 			return go;
 		}
 
@@ -467,7 +473,7 @@ namespace Player
 				case "Diguoyaosai":
 					data.Add("zhuanshujineng", 1f, "skill@0.9").Add("zhuanshujinengchixu", 1f);
 					SkeletonAnimation cannon = Skeleton(house, "Xiaoji", data, "yidong");
-					cannon.gameObject.AddComponent<Zhaohuanxiaoji>().xiaoji = Obj("xiaoji", cannon.gameObject);
+					cannon.gameObject.AddComponent<Zhaohuanxiaoji>().xiaoji = HouseXiaoji(cannon.gameObject);
 					combo = sc.AddComponent<DiguoyaosaiSuperCombo>();
 					break;
 				default:

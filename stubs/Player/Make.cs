@@ -19,6 +19,15 @@ namespace Player
 			return go;
 		}
 
+		/// <summary>The scene's main camera, looking at the world's origin.</summary>
+		public static void MainCamera()
+		{
+			GameObject camera = Obj("Main Camera");
+			camera.tag = "MainCamera";
+			camera.transform.position = new Vector3(0, 0, -10);
+			camera.AddComponent<Camera>();
+		}
+
 		/// <summary>A root object with the given scripts, the rest of its Inspector fields wired as Wire does.</summary>
 		public static GameObject With(string name, params Type[] scripts)
 		{

@@ -8,7 +8,7 @@ namespace Player
 	static partial class Prefabs
 	{
 		/// <summary>The builders of each part of the game, each giving the prefab for a path or null.</summary>
-		static readonly Func<string, GameObject>[] parts = { Common, StoreAndBook, SelectScenePart, Battle };
+		static readonly Func<string, GameObject>[] parts = { Common, StoreAndBook, SelectScenePart, Battle, GoldStage, Actions, TeachPart };
 
 		/// <summary>The prefab for a Resources path, or null when there is no builder (a blank placeholder is then used).</summary>
 		public static GameObject Find(string path)

@@ -22,6 +22,7 @@ namespace Player
 				case "Loading": return Loading;
 				case "Battle": return Battle;
 				case "Settlement": return Settlement;
+				case "Teach": return Teach;
 				// Each scene's builder is in its own file.
 				default: return null;
 			}
