@@ -470,13 +470,14 @@ public class BattleActionTests
 	public void TheStoneGiantLiftsAndThrowsItsStoneAndFallsWhenFiveStonesAreBroken()
 	{
 		// Stage 1-12: the giant comes at 47 s.
-		Start(0, 11, "itemType1", "Power", "item1", "9");
+		Start(0, 11, "itemType1", "Power", "item1", "9", "Gold", "50000");
 		Fight(48);
 		Boss_Shijuren giant = Of<Boss_Shijuren>("Boss_Shijuren001");
 		Assert.Contains(giant.gameObject, ParameterManager.otherArray);
 		// It walks in, runs back and lifts its stone, the part that can be hit.
 		Fight(30, () => { if (giant.shitou.activeSelf) Assert.Equal("jushitou", giant.GetComponentInChildren<SkeletonAnimation>().state.ToString()); });
-		Assert.NotNull(Play.Find("Boss_Shijuren_Shitou(Clone)"));
+		// Its thrown stone has flown into the house.
+		Assert.False(AchievementController.noHurt);
 		int stones = 0;
 		float score = ParameterManager.score;
 		Fight(200, () =>

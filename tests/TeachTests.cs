@@ -82,12 +82,6 @@ public class TeachTests
 		Lines(1);
 		// The stone giant wakes, walks in, lifts its stone and throws it at the house.
 		Play.Do("wait 20");
-		GameObject stone = Play.Find("Boss_Shijuren_Shitou(Clone)");
-		Assert.NotNull(stone);
-		Assert.Equal(1000, ParameterManager.nowHealth);
-		// No physics flies the stone here: it is put past the house's line, where its flight ends.
-		stone.transform.position = new Vector3(-5, 0, 0);
-		Play.Do("wait 0.1");
 		Assert.Equal(600, ParameterManager.nowHealth);
 		Assert.Contains("受伤了，该吃药了！", Said());
 		Lines(1);

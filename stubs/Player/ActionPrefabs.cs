@@ -245,7 +245,7 @@ namespace Player
 			return go;
 		}
 
-		/// <summary>The thrown stone: it flies at the house from where the giant throws it (no physics moves it here).</summary>
+		/// <summary>The thrown stone: it flies at the house from where the giant throws it.</summary>
 		static GameObject ThrownStone()
 		{
 			GameObject go = Obj("Boss_Shijuren_Shitou");

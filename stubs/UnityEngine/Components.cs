@@ -26,12 +26,27 @@ namespace UnityEngine
 		public GameObject gameObject { get { return other.gameObject; } }
 	}
 
-	/// <summary>No physics runs: a body only holds its values.</summary>
+	/// <summary>
+	/// Contacts are not simulated, so a body that could meet the ground (it has a collider) holds
+	/// still; one with no collider meets nothing in Unity either, and flies by its velocity under
+	/// gravity unless it is kinematic.
+	/// </summary>
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity;
 		public bool isKinematic;
 		public float gravityScale = 1f;
+
+		internal static void Step(float dt)
+		{
+			foreach (GameObject go in Host.Objects())
+			{
+				Rigidbody2D body = go.GetComponent<Rigidbody2D>();
+				if (body == null || body.isKinematic || !go.activeInHierarchy || go.GetComponent<Collider2D>() != null) continue;
+				body.velocity.y -= 9.81f * body.gravityScale * dt;
+				go.transform.position += (Vector3)(body.velocity * dt);
+			}
+		}
 	}
 
 	public class Renderer : Component

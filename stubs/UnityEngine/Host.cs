@@ -187,6 +187,7 @@ namespace UnityEngine
 			{
 				fixedTime -= Time.fixedDeltaTime;
 				Each("FixedUpdate");
+				Rigidbody2D.Step(Time.fixedDeltaTime);
 			}
 			Time.deltaTime = dt;
 			Each("Update");
