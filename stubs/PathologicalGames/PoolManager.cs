@@ -33,35 +33,6 @@ namespace PathologicalGames
 			}
 		}
 
-		public bool ContainsKey(string key)
-		{
-			return Find(key) != null;
-		}
-
-		public bool TryGetValue(string key, out SpawnPool pool)
-		{
-			pool = Find(key);
-			return pool != null;
-		}
-
-		public int Count
-		{
-			get { Prune(); return pools.Count; }
-		}
-
-		public List<string> Keys
-		{
-			get
-			{
-				Prune();
-				List<string> keys = new List<string>();
-				foreach (SpawnPool pool in pools)
-					if (!keys.Contains(pool.poolName))
-						keys.Add(pool.poolName);
-				return keys;
-			}
-		}
-
 		internal void Add(SpawnPool pool)
 		{
 			if (!pools.Contains(pool))

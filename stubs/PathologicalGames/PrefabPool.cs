@@ -44,34 +44,14 @@ namespace PathologicalGames
 			this.prefab = prefab;
 		}
 
-		public string prefabName
+		string prefabName
 		{
 			get { return prefab == null ? "" : prefab.name; }
 		}
 
-		public int spawnedCount
-		{
-			get { Prune(); return spawned.Count; }
-		}
-
-		public int despawnedCount
-		{
-			get { Prune(); return despawned.Count; }
-		}
-
-		public int totalCount
+		int totalCount
 		{
 			get { Prune(); return spawned.Count + despawned.Count; }
-		}
-
-		public List<Transform> spawnedInstances
-		{
-			get { Prune(); return new List<Transform>(spawned); }
-		}
-
-		public List<Transform> despawnedInstances
-		{
-			get { Prune(); return new List<Transform>(despawned); }
 		}
 
 		// The same options with no instances, for a pool copied from another.
@@ -92,11 +72,6 @@ namespace PathologicalGames
 		internal bool Has(Transform instance)
 		{
 			return spawned.Contains(instance) || despawned.Contains(instance);
-		}
-
-		internal bool IsSpawned(Transform instance)
-		{
-			return spawned.Contains(instance);
 		}
 
 		internal void Preload()

@@ -19,11 +19,6 @@ namespace PathologicalGames
 		public List<PrefabPool> _perPrefabPoolOptions = new List<PrefabPool>();
 		public Dictionary<string, PrefabPool> prefabPools = new Dictionary<string, PrefabPool>();
 
-		public Transform group
-		{
-			get { return transform; }
-		}
-
 		void Awake()
 		{
 			if (string.IsNullOrEmpty(poolName))
@@ -141,14 +136,6 @@ namespace PathologicalGames
 		{
 			foreach (PrefabPool prefabPool in new List<PrefabPool>(prefabPools.Values))
 				prefabPool.DespawnAll();
-		}
-
-		public bool IsSpawned(Transform instance)
-		{
-			foreach (PrefabPool prefabPool in prefabPools.Values)
-				if (prefabPool.IsSpawned(instance))
-					return true;
-			return false;
 		}
 
 		// The prefab pool for a name; one still waiting in _perPrefabPoolOptions is created first.

@@ -69,17 +69,6 @@ namespace Spine
 			}
 		}
 
-		/// <summary>The track's current entry, or null.</summary>
-		public TrackEntry GetCurrent(int trackIndex)
-		{
-			return trackIndex >= 0 && trackIndex < tracks.Count ? tracks[trackIndex] : null;
-		}
-
-		public void ClearTracks()
-		{
-			tracks.Clear();
-		}
-
 		/// <summary>
 		/// Raises an event of the animation on track 0, as the animation's keyframe would: for the
 		/// start program and tests.

@@ -79,16 +79,6 @@ public class iTween : MonoBehaviour
 			tween.paused = false;
 	}
 
-	public bool isRunning
-	{
-		get { return running; }
-	}
-
-	public bool isPaused
-	{
-		get { return paused; }
-	}
-
 	void Setup(Hashtable hash)
 	{
 		args = new Dictionary<string, object>();
