@@ -16,7 +16,6 @@ public class EventDelegate
 		callback = call;
 	}
 
-	public bool isValid { get { return callback != null; } }
 
 	public bool Execute()
 	{

@@ -134,9 +134,6 @@ namespace Spine
 	public class Event
 	{
 		public readonly EventData Data;
-		public int Int;
-		public float Float;
-		public string String;
 
 		public Event(EventData data)
 		{

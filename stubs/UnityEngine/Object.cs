@@ -181,12 +181,6 @@ namespace UnityEngine
 				if (go.name == name && go.activeInHierarchy) return go;
 			return null;
 		}
-		public static GameObject FindWithTag(string tag)
-		{
-			foreach (GameObject go in Host.Objects())
-				if (go.tag == tag && go.activeInHierarchy) return go;
-			return null;
-		}
 	}
 
 	public class Component : Object

@@ -36,12 +36,6 @@ namespace UnityEngine
 
 		/// <summary>Sets a key down for the next frame.</summary>
 		public static void PressKey(KeyCode key) { keysDown.Add(key); }
-		/// <summary>Sets the mouse button down at a screen position for the next frame.</summary>
-		public static void PressMouse(int button, Vector3 position)
-		{
-			buttons[button] = buttonsDown[button] = true;
-			mousePosition = position;
-		}
 		internal static void Clear()
 		{
 			keysDown.Clear();
@@ -66,7 +60,6 @@ namespace UnityEngine
 			}
 		}
 		public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
-		public static string loadedLevelName { get { return Host.sceneName; } }
 		public static void LoadLevel(string name) { Host.LoadLevel(name, null); }
 		public static AsyncOperation LoadLevelAsync(string levelName)
 		{
@@ -96,7 +89,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Host.Print(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Log(message); }
 		public static void LogError(object message) { Host.Print("Error: " + message); }
 	}
 
