@@ -124,6 +124,25 @@ public class BattleActionTests
 	}
 
 	[Fact]
+	public void ABurnHurtsOncePerSecondWhileItTouchesAndStopsWhenItIsGone()
+	{
+		Start(0, 0);
+		Play.Do("wait 4");
+		EnemyData enemy = ParameterManager.enemyArray[0].GetComponent<EnemyData>();
+		for (int i = 0; i < 100 && !enemy.collider2D.enabled; i++) Play.Do("wait 0.1");
+		GameObject burn = new GameObject("burn");
+		burn.tag = "Ranshao";
+		burn.AddComponent<BoxCollider2D>().isTrigger = true;
+		int health = enemy.healthPoint;
+		Assert.Equal("trigger", Host.Hit(burn, enemy.gameObject));
+		Play.Do("wait 2.05");
+		Assert.Equal(health - 2 * ParameterManager.HeroAttack(1, 1), enemy.healthPoint);
+		burn.SetActive(false);
+		Play.Do("wait 1.5");
+		Assert.Equal(health - 2 * ParameterManager.HeroAttack(1, 1), enemy.healthPoint);
+	}
+
+	[Fact]
 	public void ASkillAlreadyPlayingWarnsAndTooFewPointsDoNothing()
 	{
 		Start(0, 0, Owned.Split(',').Concat(new[] { "top", "Lianjinshi", "_SuperCombo0", "1", "superComboType", "1" }).ToArray());

@@ -29,6 +29,7 @@ namespace UnityEngine
 		static readonly List<MonoBehaviour> pending = new List<MonoBehaviour>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<Invocation> invokes = new List<Invocation>();
+		static readonly List<KeyValuePair<Collider2D, Collider2D>> touching = new List<KeyValuePair<Collider2D, Collider2D>>();
 		static readonly List<KeyValuePair<Object, float>> doomed = new List<KeyValuePair<Object, float>>();
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 		static int deferDepth, assetDepth;
@@ -188,6 +189,7 @@ namespace UnityEngine
 				fixedTime -= Time.fixedDeltaTime;
 				Each("FixedUpdate");
 				Rigidbody2D.Step(Time.fixedDeltaTime);
+				Touching();
 			}
 			Time.deltaTime = dt;
 			Each("Update");
@@ -305,6 +307,7 @@ namespace UnityEngine
 			pending.Clear();
 			coroutines.Clear();
 			invokes.Clear();
+			touching.Clear();
 			doomed.Clear();
 			Resources.cache.Clear();
 			pendingLevel = null;
@@ -346,16 +349,41 @@ namespace UnityEngine
 			if (ca == null || cb == null) return "no collider on " + (ca == null ? a.name : b.name);
 			if (!ca.enabled || !cb.enabled || !a.activeInHierarchy || !b.activeInHierarchy) return "collider off";
 			bool trigger = ca.isTrigger || cb.isTrigger;
-			Contact(a, trigger ? (object)cb : new Collision2D(cb), trigger);
-			Contact(b, trigger ? (object)ca : new Collision2D(ca), trigger);
+			Contact(a, trigger ? (object)cb : new Collision2D(cb), trigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D");
+			Contact(b, trigger ? (object)ca : new Collision2D(ca), trigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D");
+			KeyValuePair<Collider2D, Collider2D> pair = new KeyValuePair<Collider2D, Collider2D>(ca, cb);
+			if (trigger && !touching.Contains(pair)) touching.Add(pair);
 			return trigger ? "trigger" : "collision";
 		}
 
-		static void Contact(GameObject go, object other, bool trigger)
+		/// <summary>
+		/// A reported trigger contact lasts, with OnTriggerStay2D every physics step, until one side
+		/// is gone, inactive or has its collider off; the other side then gets OnTriggerExit2D.
+		/// </summary>
+		static void Touching()
+		{
+			foreach (KeyValuePair<Collider2D, Collider2D> pair in touching.ToArray())
+			{
+				bool a = Touches(pair.Key), b = Touches(pair.Value);
+				if (a && b)
+				{
+					Contact(pair.Key.gameObject, pair.Value, "OnTriggerStay2D");
+					Contact(pair.Value.gameObject, pair.Key, "OnTriggerStay2D");
+					continue;
+				}
+				touching.Remove(pair);
+				if (a) Contact(pair.Key.gameObject, pair.Value, "OnTriggerExit2D");
+				if (b) Contact(pair.Value.gameObject, pair.Key, "OnTriggerExit2D");
+			}
+		}
+
+		static bool Touches(Collider2D c) { return Object.Alive(c) && c.enabled && c.gameObject.activeInHierarchy; }
+
+		static void Contact(GameObject go, object other, string message)
 		{
 			foreach (Component c in go.components.ToArray())
 				if (c is MonoBehaviour && ((MonoBehaviour)c).awoken && !c.destroyed)
-					Call((MonoBehaviour)c, trigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D", other);
+					Call((MonoBehaviour)c, message, other);
 		}
 
 		internal static void Print(string line)
