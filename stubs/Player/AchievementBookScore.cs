@@ -7,25 +7,6 @@ namespace Player
 {
 	static partial class Scenes
 	{
-		/// <summary>A child of parent with a component on it.</summary>
-		static T Part<T>(GameObject parent, string name, bool active = true) where T : Component
-		{
-			return Obj(name, parent, active).AddComponent<T>();
-		}
-
-		/// <summary>Tabs: toggles of one radio group, the first one on or none.</summary>
-		static UIToggle[] Tabs(GameObject parent, int group, bool firstOn, params string[] names)
-		{
-			UIToggle[] toggles = new UIToggle[names.Length];
-			for (int i = 0; i < names.Length; i++)
-			{
-				toggles[i] = Part<UIToggle>(parent, names[i]);
-				toggles[i].group = group;
-			}
-			toggles[0].value = firstOn;
-			return toggles;
-		}
-
 		/// <summary>The achievements: level, hero and enemy lists, the reward window, and the lesson that points at a heroine's achievement.</summary>
 		static void Achievement()
 		{
@@ -48,10 +29,7 @@ namespace Player
 			GameObject teach = Obj("ScoreTeach", ui);
 			ScoreTeachManager lesson = teach.AddComponent<ScoreTeachManager>();
 			lesson.cols = new[] { Obj("col", teach, false) };
-			lesson.writer = Part<UILabel>(teach, "textLabel").gameObject.AddComponent<TypewriterEffect>();
-			// The speaker's name and face are part of the text box, shown and hidden with it.
-			lesson.textName = Part<UILabel>(lesson.writer.gameObject, "textName");
-			lesson.textImage = Part<UITexture>(lesson.writer.gameObject, "textImage");
+			lesson.writer = LessonText(teach, out lesson.textName, out lesson.textImage);
 			Wire(lesson, ui, teach);
 		}
 

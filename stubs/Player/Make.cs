@@ -19,6 +19,39 @@ namespace Player
 			return go;
 		}
 
+		/// <summary>A child of parent with a component on it.</summary>
+		public static T Part<T>(GameObject parent, string name, bool active = true) where T : Component
+		{
+			return Obj(name, parent, active).AddComponent<T>();
+		}
+
+		/// <summary>Children of parent with a component on each, in order.</summary>
+		public static T[] Many<T>(GameObject parent, params string[] names) where T : Component
+		{
+			T[] parts = new T[names.Length];
+			for (int i = 0; i < names.Length; i++) parts[i] = Part<T>(parent, names[i]);
+			return parts;
+		}
+
+		/// <summary>Tabs: toggles of one radio group, the first one on or none.</summary>
+		public static UIToggle[] Tabs(GameObject parent, int group, bool firstOn, params string[] names)
+		{
+			UIToggle[] toggles = Many<UIToggle>(parent, names);
+			foreach (UIToggle t in toggles) t.group = group;
+			toggles[0].value = firstOn;
+			return toggles;
+		}
+
+		/// <summary>A lesson's text box: the label that types its lines, with the speaker's name and face in it, shown and hidden with it.</summary>
+		public static TypewriterEffect LessonText(GameObject teach, out UILabel name, out UITexture face)
+		{
+			GameObject text = Obj("textLabel", teach);
+			text.AddComponent<UILabel>();
+			name = Part<UILabel>(text, "textName");
+			face = Part<UITexture>(text, "textImage");
+			return text.AddComponent<TypewriterEffect>();
+		}
+
 		/// <summary>The scene's main camera, looking at the world's origin.</summary>
 		public static void MainCamera()
 		{

@@ -4,40 +4,6 @@ using static Player.Make;
 
 namespace Player
 {
-	/// <summary>Small helpers of the SelectScene builders.</summary>
-	static class SelectParts
-	{
-		/// <summary>A child of parent with a component on it.</summary>
-		public static T Add<T>(GameObject parent, string name, bool active = true) where T : Component
-		{
-			return Obj(name, parent, active).AddComponent<T>();
-		}
-
-		/// <summary>Children of parent with a component on each, in order.</summary>
-		public static T[] Many<T>(GameObject parent, params string[] names) where T : Component
-		{
-			T[] parts = new T[names.Length];
-			for (int i = 0; i < names.Length; i++) parts[i] = Add<T>(parent, names[i]);
-			return parts;
-		}
-
-		/// <summary>Toggles of one radio group (tabs), all off.</summary>
-		public static UIToggle[] Radio(GameObject parent, int group, params string[] names)
-		{
-			UIToggle[] toggles = Many<UIToggle>(parent, names);
-			foreach (UIToggle t in toggles) t.group = group;
-			return toggles;
-		}
-
-		/// <summary>A button with a label on it.</summary>
-		public static UIButton Button(GameObject parent, string name, string label)
-		{
-			UIButton b = Add<UIButton>(parent, name);
-			Add<UILabel>(b.gameObject, label);
-			return b;
-		}
-	}
-
 	static partial class Scenes
 	{
 		/// <summary>
@@ -54,20 +20,20 @@ namespace Player
 			GameObject window = Obj("selectWindow", ui);
 			SelectItem item = window.AddComponent<SelectItem>();
 			item.itemPrefab = Host.Asset(Prefabs.ItemButton);
-			item.starSprite = SelectParts.Many<UISprite>(Obj("stars", window), "star1", "star2", "star3");
+			item.starSprite = Many<UISprite>(Obj("stars", window), "star1", "star2", "star3");
 			// The item grid sits in its scroll view, which SelectItem finds as the grid's parent.
-			SelectParts.Add<UIScrollView>(window, "itemView");
-			SelectParts.Add<UIGrid>(Below(window.transform, "itemView").gameObject, "grid");
+			Part<UIScrollView>(window, "itemView");
+			Part<UIGrid>(Below(window.transform, "itemView").gameObject, "grid");
 			Obj("warningWindow", window, false);
-			SelectParts.Add<UILabel>(window, "consumedLabel");
-			SelectParts.Add<UIButton>(window, "gameStartBtn");
+			Part<UILabel>(window, "consumedLabel");
+			Part<UIButton>(window, "gameStartBtn");
 			Wire(item, window, window);
 
 			SelectLevelManager manager = ui.AddComponent<SelectLevelManager>();
-			manager.selectLevel = SelectParts.Radio(Obj("chapters", ui), 1, "chapter1", "chapter2", "chapter3");
+			manager.selectLevel = Tabs(Obj("chapters", ui), 1, false, "chapter1", "chapter2", "chapter3");
 			foreach (UIToggle chapter in manager.selectLevel)
 			{
-				SelectParts.Add<UILabel>(chapter.gameObject, "StarNumber");
+				Part<UILabel>(chapter.gameObject, "StarNumber");
 				Obj("Clear", chapter.gameObject);
 				Obj("Lock", chapter.gameObject);
 			}
@@ -78,26 +44,26 @@ namespace Player
 				GameObject stage = Obj("stage" + i, stages);
 				stage.AddComponent<UIButton>();
 				SelectSceneButton button = stage.AddComponent<SelectSceneButton>();
-				button.levelNumLabel = SelectParts.Add<UILabel>(stage, "levelNumLabel");
-				button.star = SelectParts.Many<UISprite>(stage, "star1", "star2", "star3");
+				button.levelNumLabel = Part<UILabel>(stage, "levelNumLabel");
+				button.star = Many<UISprite>(stage, "star1", "star2", "star3");
 			}
 			GameObject campaigns = Obj("campaigns", ui);
-			manager.CampaignBtns = SelectParts.Many<UIButton>(campaigns, "goldStageBtn", "endlessBtn", "qidaiBtn");
+			manager.CampaignBtns = Many<UIButton>(campaigns, "goldStageBtn", "endlessBtn", "qidaiBtn");
 			GoldStageController gold = manager.CampaignBtns[0].gameObject.AddComponent<GoldStageController>();
-			gold.timeLabel = SelectParts.Add<UILabel>(manager.CampaignBtns[0].gameObject, "timeLabel");
-			manager.endlessScore = SelectParts.Add<UILabel>(manager.CampaignBtns[1].gameObject, "endlessScore");
+			gold.timeLabel = Part<UILabel>(manager.CampaignBtns[0].gameObject, "timeLabel");
+			manager.endlessScore = Part<UILabel>(manager.CampaignBtns[1].gameObject, "endlessScore");
 			manager.manga = new[] { Host.Asset(() => Prefabs.Manga(0)), Host.Asset(() => Prefabs.Manga(1)), Host.Asset(() => Prefabs.Manga(2)) };
 			GoldListener money = ui.AddComponent<GoldListener>();
-			money.gold = SelectParts.Add<UILabel>(SelectParts.Add<UIButton>(ui, "goldBtn").gameObject, "gold");
-			money.ring = SelectParts.Add<UILabel>(SelectParts.Add<UIButton>(ui, "ringBtn").gameObject, "ring");
+			money.gold = Part<UILabel>(Part<UIButton>(ui, "goldBtn").gameObject, "gold");
+			money.ring = Part<UILabel>(Part<UIButton>(ui, "ringBtn").gameObject, "ring");
 			Wire(manager, ui, ui);
 
 			// Stamina: the count, the time to the next point, and the buy button with its confirm window (yesBtn's parent).
 			GameObject stamina = Obj("physicalValue", ui);
 			PhysicalValueManager physical = stamina.AddComponent<PhysicalValueManager>();
 			GameObject confirm = Obj("confirmWindow", stamina, false);
-			physical.yesBtn = SelectParts.Add<UIButton>(confirm, "yesBtn");
-			physical.noBtn = SelectParts.Add<UIButton>(confirm, "noBtn");
+			physical.yesBtn = Part<UIButton>(confirm, "yesBtn");
+			physical.noBtn = Part<UIButton>(confirm, "noBtn");
 			Wire(physical, stamina, stamina);
 
 			// The menu lessons (buy a heroine, upgrade her): markers at the upgrade button, the next arrow, the buy and the level up buttons.
@@ -105,12 +71,7 @@ namespace Player
 			HeroTeachManager lesson = teach.AddComponent<HeroTeachManager>();
 			lesson.cols = new GameObject[4];
 			for (int i = 0; i < 4; i++) lesson.cols[i] = Obj("col" + i, teach, false);
-			// The speaker's name and face are part of the text box, shown and hidden with it.
-			GameObject text = Obj("textLabel", teach);
-			text.AddComponent<UILabel>();
-			lesson.writer = text.AddComponent<TypewriterEffect>();
-			lesson.textName = SelectParts.Add<UILabel>(text, "textName");
-			lesson.textImage = SelectParts.Add<UITexture>(text, "textImage");
+			lesson.writer = LessonText(teach, out lesson.textName, out lesson.textImage);
 			Wire(lesson, teach, teach);
 		}
 
@@ -119,8 +80,8 @@ namespace Player
 		{
 			GameObject go = Obj("LoadingControl");
 			LoadingControl control = go.AddComponent<LoadingControl>();
-			control.slider = SelectParts.Add<UISlider>(go, "slider");
-			control.label = SelectParts.Add<UILabel>(go, "label");
+			control.slider = Part<UISlider>(go, "slider");
+			control.label = Part<UILabel>(go, "label");
 		}
 	}
 }

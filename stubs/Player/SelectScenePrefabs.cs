@@ -21,31 +21,31 @@ namespace Player
 		{
 			GameObject ui = Obj("UpgradeUI");
 			UpgradeManager manager = ui.AddComponent<UpgradeManager>();
-			manager.toggles = SelectParts.Radio(Obj("tabs", ui), 2, "heroTab", "houseTab", "superComboTab");
-			UIButton levelUp = SelectParts.Add<UIButton>(ui, "levelUpButton");
-			UILabel upMoney = SelectParts.Add<UILabel>(ui, "upMoney");
+			manager.toggles = Tabs(Obj("tabs", ui), 2, false, "heroTab", "houseTab", "superComboTab");
+			UIButton levelUp = Part<UIButton>(ui, "levelUpButton");
+			UILabel upMoney = Part<UILabel>(ui, "upMoney");
 
 			GameObject heroPage = Obj("heroUpgrade", ui);
 			HeroUpgrade hero = heroPage.AddComponent<HeroUpgrade>();
 			hero.levelUpButton = levelUp;
 			hero.upMoney = upMoney;
-			hero.heroPriceLabel = SelectParts.Add<UILabel>(SelectParts.Add<UIButton>(heroPage, "buyHeroButton").gameObject, "heroPriceLabel");
-			hero.heroRMBLabel = SelectParts.Add<UILabel>(SelectParts.Add<UIButton>(heroPage, "rmbBuyHeroButton").gameObject, "heroRMBLabel");
-			hero.beforeLabels = SelectParts.Many<UILabel>(heroPage, "powerLabel", "speedLabel", "cdTimeLabel", "skillPowerLabel");
-			hero.beforeSlider = SelectParts.Many<UISlider>(heroPage, "powerBar", "speedBar", "cdTimeBar", "skillPowerBar");
+			hero.heroPriceLabel = Part<UILabel>(Part<UIButton>(heroPage, "buyHeroButton").gameObject, "heroPriceLabel");
+			hero.heroRMBLabel = Part<UILabel>(Part<UIButton>(heroPage, "rmbBuyHeroButton").gameObject, "heroRMBLabel");
+			hero.beforeLabels = Many<UILabel>(heroPage, "powerLabel", "speedLabel", "cdTimeLabel", "skillPowerLabel");
+			hero.beforeSlider = Many<UISlider>(heroPage, "powerBar", "speedBar", "cdTimeBar", "skillPowerBar");
 			GameObject heroAfter = Obj("afterObject", heroPage);
-			hero.afterLabels = SelectParts.Many<UILabel>(heroAfter, "powerUpLabel", "speedUpLabel", "cdTimeUpLabel", "skillPowerUpLabel");
-			hero.afterSlider = SelectParts.Many<UISlider>(heroAfter, "powerUpBar", "speedUpBar", "cdTimeUpBar", "skillPowerUpBar");
+			hero.afterLabels = Many<UILabel>(heroAfter, "powerUpLabel", "speedUpLabel", "cdTimeUpLabel", "skillPowerUpLabel");
+			hero.afterSlider = Many<UISlider>(heroAfter, "powerUpBar", "speedUpBar", "cdTimeUpBar", "skillPowerUpBar");
 			// The attack modes of an owned hero: three radio toggles named as HeroSkillMode reads them.
 			GameObject modes = Obj("modeSelectWindow", heroPage);
 			HeroSkillMode mode = modes.AddComponent<HeroSkillMode>();
-			mode.modeButton = SelectParts.Radio(modes, 3, "Mode1", "Mode2", "Mode3");
-			foreach (UIToggle button in mode.modeButton) SelectParts.Add<UISprite>(button.gameObject, "ModeSprite");
-			mode.mode_1_Lock = SelectParts.Add<UISprite>(mode.modeButton[1].gameObject, "mode_1_Lock");
-			mode.mode_2_Lock = SelectParts.Add<UISprite>(mode.modeButton[2].gameObject, "mode_2_Lock");
+			mode.modeButton = Tabs(modes, 3, false, "Mode1", "Mode2", "Mode3");
+			foreach (UIToggle button in mode.modeButton) Part<UISprite>(button.gameObject, "ModeSprite");
+			mode.mode_1_Lock = Part<UISprite>(mode.modeButton[1].gameObject, "mode_1_Lock");
+			mode.mode_2_Lock = Part<UISprite>(mode.modeButton[2].gameObject, "mode_2_Lock");
 			GameObject explain = Obj("modeExplainWindow", modes);
-			mode.modeName = SelectParts.Add<UILabel>(explain, "modeName");
-			mode.modeExplain = SelectParts.Add<UILabel>(explain, "modeExplain");
+			mode.modeName = Part<UILabel>(explain, "modeName");
+			mode.modeExplain = Part<UILabel>(explain, "modeExplain");
 			Wire(mode, modes, modes);
 			Wire(hero, heroPage, heroPage);
 
@@ -53,11 +53,11 @@ namespace Player
 			HouseUpgrade house = housePage.AddComponent<HouseUpgrade>();
 			house.levelUpButton = levelUp;
 			house.upMoney = upMoney;
-			house.beforeLabels = SelectParts.Many<UILabel>(housePage, "healthLabel", "skillForceLabel", "houseCDTimeLabel");
-			house.beforeSlider = SelectParts.Many<UISlider>(housePage, "healthBar", "houseCDTimeBar");
+			house.beforeLabels = Many<UILabel>(housePage, "healthLabel", "skillForceLabel", "houseCDTimeLabel");
+			house.beforeSlider = Many<UISlider>(housePage, "healthBar", "houseCDTimeBar");
 			GameObject houseAfter = Obj("afterObject", housePage);
-			house.afterLabels = SelectParts.Many<UILabel>(houseAfter, "healthUpLabel", "skillForceUpLabel", "houseCDTimeUpLabel");
-			house.afterSlider = SelectParts.Many<UISlider>(houseAfter, "healthUpBar", "houseCDTimeUpBar");
+			house.afterLabels = Many<UILabel>(houseAfter, "healthUpLabel", "skillForceUpLabel", "houseCDTimeUpLabel");
+			house.afterSlider = Many<UISlider>(houseAfter, "healthUpBar", "houseCDTimeUpBar");
 			Wire(house, housePage, housePage);
 
 			GameObject superPage = Obj("superComboUpgrade", ui);
@@ -88,7 +88,7 @@ namespace Player
 			manga.mangaID = id;
 			manga.manga = new Texture2D[3];
 			for (int i = 0; i < manga.manga.Length; i++) manga.manga[i] = new Texture2D { name = "Manga" + (id + 1) + "_" + (i + 1) };
-			manga.mangaTexture = SelectParts.Add<UITexture>(go, "mangaTexture");
+			manga.mangaTexture = Part<UITexture>(go, "mangaTexture");
 			manga.teachBtn = Obj("teachBtn", go, false);
 			// yes is the first button below the manga: the one MangaController turns the pages with.
 			Wire(manga, go, go);

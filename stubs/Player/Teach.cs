@@ -76,12 +76,8 @@ namespace Player
 			lesson.huojian = rocket.transform;
 			lesson.house = house.transform;
 			lesson.cols = new[] { Obj("col0", teach, false), Obj("col1", teach, false), Obj("col2", teach, false) };
-			// The speaker's name and face are part of the text box, shown and hidden with it.
-			GameObject text = Obj("textLabel", teach);
-			lesson.textLabel = text.AddComponent<UILabel>();
-			lesson.writer = text.AddComponent<TypewriterEffect>();
-			lesson.textName = Part<UILabel>(text, "textName");
-			lesson.textImage = Part<UITexture>(text, "textImage");
+			lesson.writer = LessonText(teach, out lesson.textName, out lesson.textImage);
+			lesson.textLabel = lesson.writer.GetComponent<UILabel>();
 			Wire(lesson, teach, teach);
 		}
 
@@ -91,11 +87,7 @@ namespace Player
 			GameObject teach = Obj("SecondTeachManager", ui);
 			SecondTeachManager lesson = teach.AddComponent<SecondTeachManager>();
 			lesson.cols = new[] { Obj("col0", teach, false), Obj("col1", teach, false) };
-			GameObject text = Obj("textLabel", teach);
-			text.AddComponent<UILabel>();
-			lesson.writer = text.AddComponent<TypewriterEffect>();
-			lesson.textName = Part<UILabel>(text, "textName");
-			lesson.textImage = Part<UITexture>(text, "textImage");
+			lesson.writer = LessonText(teach, out lesson.textName, out lesson.textImage);
 			Wire(lesson, teach, teach);
 		}
 	}
