@@ -60,6 +60,8 @@ public GameObject aboutWindow;//关于
 
 public UIButton quit_Yes;//退出确认
 public UIButton quit_No;//退出取消
+public UIButton change_Yes;//切换账户确认
+public UIButton change_No;//切换账户取消
 public UIButton btn_about;//关于按钮
 public UIButton btn_more;//更多按钮
 
@@ -139,6 +141,8 @@ void Start () {
 
 	EventDelegate.Set (quit_Yes.onClick, new EventDelegate.Callback(QuitGame));
 	EventDelegate.Set (quit_No.onClick, new EventDelegate.Callback(CancelQuitWindow));
+	EventDelegate.Set (change_Yes.onClick, new EventDelegate.Callback(ConfirmChangeUser));
+	EventDelegate.Set (change_No.onClick, new EventDelegate.Callback(CancelChangeWarning));
 
 	// The about and more buttons are kept only on the AndroidDianxin platform.
 	if(ParameterManager.platform == GameInfo.IAP.AndroidDianxin)
@@ -264,6 +268,23 @@ void ChangeUser()
 		optionWindow.SetActive(false);
 		QuitRegist();
 	}
+}
+
+/// <summary>
+/// Confirmed: the stored user is removed and the login choice shows, as for a guest.
+/// </summary>
+void ConfirmChangeUser()
+{
+	RegistLogin.GetInstance().DelectUser();
+	changeWarning.SetActive(false);
+	menuWindow.SetActive(false);
+	optionWindow.SetActive(false);
+	QuitRegist();
+}
+
+void CancelChangeWarning()
+{
+	changeWarning.SetActive(false);
 }
 
 void OpenOptionWindow()

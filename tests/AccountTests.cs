@@ -115,7 +115,7 @@ public class AccountTests
 	}
 
 	[Fact]
-	public void SwitchUserWarnsARegisteredUserAndTakesATouristBackToTheLoginChoice()
+	public void SwitchUserWarnsARegisteredUserWhoCancelsOrConfirmsAndTakesATouristBackToTheLoginChoice()
 	{
 		using (TestServer.Start())
 		{
@@ -123,6 +123,19 @@ public class AccountTests
 			Register("player1");
 			Play.Do("click optionBtn", "click chanceBtn");
 			Assert.True(Play.Find("changeWarning").activeSelf);
+			Assert.Contains("用户名:player1", Play.Do("click change_No", "show userNameLabel"));
+			Assert.Null(Play.Find("changeWarning"));
+
+			Play.Do("click chanceBtn", "click change_Yes");
+			Assert.NotNull(Play.Find("userBtn"));
+			Assert.Null(Play.Find("menuWindow"));
+			Assert.Null(Play.Find("changeWarning"));
+			Play.Do("quit");
+			Play.ToMain(false);
+			Assert.NotNull(Play.Find("userBtn"));
+			Play.Do("click userBtn", "type userInput player1", "type passwordInput secret1", "click loginBtn", "wait 2.1");
+			Assert.True(Play.Find("menuWindow").activeSelf);
+			Assert.Equal("player1", Saved("username"));
 
 			Play.ToMain(true);
 			Play.Do("click touristBtn", "click optionBtn", "click chanceBtn");

@@ -65,7 +65,7 @@ namespace Player
 			GameObject options = Obj("optionWindow", ui, false, "bgmControl", "bgmValue", "seValue", "saveTime_Label", "userNameLabel",
 				"giftInput", "giftBtn", "upLoadBtn", "chanceBtn", "btn_about", "btn_more");
 			Below(options.transform, "bgmControl").gameObject.AddComponent<UISprite>();
-			Obj("changeWarning", ui, false);
+			Obj("changeWarning", ui, false, "change_Yes", "change_No");
 			Obj("quitWindow", ui, false, "quit_Yes", "quit_No");
 			Obj("aboutWindow", ui, false);
 			Wire(main, ui, ui);
