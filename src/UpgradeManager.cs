@@ -75,6 +75,7 @@ public class UpgradeManager : MonoBehaviour {
     void OpenSuperCombo() {
         if (toggles[2].value) {
             ShowPage(2);
+            heroUpgrade.CloseLevelUp();//终极技能没有升级，隐藏共用的升级按钮和价格
             superComboUpgrade.ChangeSuperCombo(superComboID);
         }
     }
