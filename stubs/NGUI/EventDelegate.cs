@@ -1,26 +1,36 @@
 // Stand-in for the NGUI plug-in: EventDelegate, the callback lists of buttons, toggles, sliders and tweens.
 using System.Collections.Generic;
+using System.Reflection;
 
 /// <summary>
-/// One entry of a callback list such as UIButton.onClick. Only code-added callbacks exist here
-/// (no Inspector target/method pairs).
+/// One entry of a callback list such as UIButton.onClick: a code-added callback, or an Inspector
+/// pair of a script and its method's name (Instantiate points the copy at the copy's script).
 /// </summary>
+[System.Serializable]
 public class EventDelegate
 {
 	public delegate void Callback();
 
 	Callback callback;
+	UnityEngine.MonoBehaviour target;
+	string methodName;
 
 	public EventDelegate(Callback call)
 	{
 		callback = call;
 	}
 
+	public EventDelegate(UnityEngine.MonoBehaviour target, string methodName)
+	{
+		this.target = target;
+		this.methodName = methodName;
+	}
 
 	public bool Execute()
 	{
-		if (callback == null) return false;
-		callback();
+		if (callback == null && target == null) return false;
+		if (callback != null) callback();
+		else target.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(target, null);
 		return true;
 	}
 

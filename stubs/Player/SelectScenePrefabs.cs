@@ -80,7 +80,7 @@ namespace Player
 			return go;
 		}
 
-		/// <summary>The manga of a chapter: its pages, turned by the yes button.</summary>
+		/// <summary>The manga of a chapter: its pages, turned by the yes button, and the no button that leaves it.</summary>
 		public static GameObject Manga(int id)
 		{
 			GameObject go = Obj("Manga" + (id + 1));
@@ -92,6 +92,8 @@ namespace Player
 			manga.teachBtn = Obj("teachBtn", go, false);
 			// yes is the first button below the manga: the one MangaController turns the pages with.
 			Wire(manga, go, go);
+			// no (退出) calls Close, as the prefab's button holds it.
+			manga.no.onClick.Add(new EventDelegate(manga, "Close"));
 			return go;
 		}
 	}
