@@ -168,6 +168,11 @@ public class SelectSceneTests
 		Assert.Contains("skillForceLabel \"11%\"", house);
 		Play.Do("click superComboTab", "wait 0.1", "click nextButton");
 		Assert.Contains("scName <ShijianName>", Play.Do("show superComboUpgrade"));
+		Assert.Null(Play.Find("levelUpButton"));
+		Assert.Null(Play.Find("upMoney"));
+		Play.Do("click heroTab", "wait 0.1");
+		Assert.NotNull(Play.Find("levelUpButton"));
+		Assert.NotNull(Play.Find("upMoney"));
 		Assert.Empty(Host.Errors);
 
 		Play.Do("quit");
@@ -243,8 +248,17 @@ public class SelectSceneTests
 	}
 
 	[Fact]
-	public void TheMangaOpensAtItsChapterTurnsItsPagesAndIsMarkedRead()
+	public void TheMangaOpensAtItsChapterTurnsItsPagesOrIsLeftAndIsMarkedRead()
 	{
+		// Left by its no button: read, the first tutorial skipped, back to SelectScene.
+		ToSelect();
+		Play.Do("click no", "wait 0.1");
+		Assert.Equal(1, HelperManager.manga);
+		Assert.Equal(HelperManager.HelpState.FirstBattle, HelperManager.state);
+		Assert.Equal("SelectScene", Host.sceneName);
+		Assert.Null(Play.Find("Manga1(Clone)"));
+
+
 		ToSelect();
 		Assert.Contains("mangaTexture <Manga1_1>", Play.Do("show Manga1(Clone)"));
 		Play.Do("click yes", "click yes");

@@ -184,6 +184,8 @@ namespace Player
 		static void Tree(StringBuilder sb, Transform t, int depth)
 		{
 			sb.Append(' ', depth * 2).Append(t.name);
+			UIWidget widget = t.GetComponent<UIWidget>();
+			if (widget != null && !widget.enabled) sb.Append(" (hidden)");
 			UILabel label = t.GetComponent<UILabel>();
 			if (label != null) sb.Append(" \"").Append(label.text).Append('"');
 			UIInput input = t.GetComponent<UIInput>();
