@@ -312,6 +312,7 @@ public class BattleTests
 		// Before the start, so that no wave of the stage comes in between.
 		ToBattle(0, 0);
 		SpawnPool pool = PoolManager.Pools["Enemy"];
+		int gold = 0;
 		foreach (string name in enemies)
 		{
 			// As EnemySpawn adds a table's enemy to its pool and spawns it; the commander's minions come from the bullet pool.
@@ -321,11 +322,14 @@ public class BattleTests
 			new EnemySpawnOfTime(from, at, name, 0, 1).SpwanEnemy(name);
 			Play.Do("wait 0.5");
 			EnemyData enemy = ParameterManager.enemyArray.Last(e => e.name.StartsWith(name)).GetComponent<EnemyData>();
+			gold = ParameterManager.GetBattleGold();
 			enemy.healthPoint = 0;
 			Play.Do("wait 5");
 			Assert.True(ParameterManager.enemyUnlocked[enemy.enemyID - 40001] == 1, name);
 			Assert.False(enemy.gameObject.activeSelf, name + " is still on the field");
 		}
+		// The demon, the last, stays until its coins are out: they bring its gold.
+		Assert.Equal(gold + 6, ParameterManager.GetBattleGold());
 		// The archer knocked away by the eggplant leaves too (it used to fly on for ever).
 		Play.Do("click gameStartButton", "wait 0.5", "click houseSkill", "wait 1");
 		new EnemySpawnOfTime(pool, new Vector3(5, -3.35f, -1), "Enemy_Dijing", 0, 1).SpwanEnemy("Enemy_Dijing");

@@ -228,7 +228,7 @@ namespace Player
 		{
 			GameObject go = Obj("Boss_Shijuren");
 			SkeletonDataAsset data = new SkeletonDataAsset().Add("jihuo", 1f, "end@0.9").Add("yidong", 1f).Add("jushitou", 1f)
-				.Add("rengshitou", 1f, "throw@0.5").Add("shitousuilie", 1f, "broken@0.9").Add("siwang", 1f, "death@0.9");
+				.Add("rengshitou", 1f, "throw@0.5").Add("shitousuilie", 1f, "broken@0.9").Add("siwang", 1.2f, "death@1.1");
 			SkeletonAnimation skeleton = Skeleton(go, "skeleton", data, "jihuo");
 			GameObject stone = Body("shitouTrigger", "Boss", true, typeof(Boss_Shijuren_Shitou));
 			stone.transform.SetParent(go.transform, false);

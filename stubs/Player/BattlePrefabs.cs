@@ -501,6 +501,7 @@ namespace Player
 			int id = name == "Enemy_Bianfuxiaodi" ? 40011 : 40001 + Array.IndexOf(enemies, name.Replace("Enemy_", ""));
 			if (id == 40000) return null;
 
+			// A death lasts until the coins are out (EnemyData.ScoreAndGold: the first at 0.5 s, then one each 0.05 s, 8 at most here).
 			SkeletonDataAsset data = new SkeletonDataAsset()
 				.Add("yidong", 1f).Add("gongji", 1f, "attack@0.5").Add("siwang", 1f, "death@0.9");
 			string first = "yidong";
@@ -526,7 +527,7 @@ namespace Player
 			}
 			switch (kind)
 			{
-				case "Enemy_Xiaoemo": data.Add("zibao", 0.5f, "death@0.4"); break;
+				case "Enemy_Xiaoemo": data.Add("zibao", 1f, "death@0.9"); break;
 				case "Enemy_Toudanbianfu":
 				case "Enemy_Bianfuxiaodi":
 					data.Add("yidong_youzhadan", 1f).Add("yidong_wuzhadan", 1f);
