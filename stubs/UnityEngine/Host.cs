@@ -178,9 +178,7 @@ namespace UnityEngine
 			float dt = FrameTime * Time.timeScale;
 			Time.time += dt;
 
-			MonoBehaviour[] all = behaviours.ToArray();
-			foreach (MonoBehaviour b in all)
-				if (!b.started && b.isActiveAndEnabled) { b.started = true; Call(b, "Start", null); }
+			Starts();
 
 			fixedTime += dt;
 			Time.deltaTime = Time.fixedDeltaTime;
@@ -198,6 +196,13 @@ namespace UnityEngine
 			Each("LateUpdate");
 			EndOfFrame();
 			Input.Clear();
+		}
+
+		/// <summary>Start, once, for each script enabled since: before its first Update or contact.</summary>
+		static void Starts()
+		{
+			foreach (MonoBehaviour b in behaviours.ToArray())
+				if (!b.started && b.isActiveAndEnabled) { b.started = true; Call(b, "Start", null); }
 		}
 
 		static void Each(string message)
@@ -345,6 +350,7 @@ namespace UnityEngine
 		/// <summary>A contact between two objects, delivered to both as trigger or collision.</summary>
 		public static string Hit(GameObject a, GameObject b)
 		{
+			Starts();
 			Collider2D ca = a.GetComponent<Collider2D>(), cb = b.GetComponent<Collider2D>();
 			if (ca == null || cb == null) return "no collider on " + (ca == null ? a.name : b.name);
 			if (!ca.enabled || !cb.enabled || !a.activeInHierarchy || !b.activeInHierarchy) return "collider off";
