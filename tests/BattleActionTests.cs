@@ -143,7 +143,7 @@ public class BattleActionTests
 	}
 
 	[Fact]
-	public void ASkillAlreadyPlayingWarnsAndTooFewPointsDoNothing()
+	public void ACoolingSkillTakesNoTapOneStillPlayingWarnsAndTooFewPointsDoNothing()
 	{
 		Start(0, 0, Owned.Split(',').Concat(new[] { "top", "Lianjinshi", "_SuperCombo0", "1", "superComboType", "1" }).ToArray());
 		Play.Do("wait 8", "click centerBtn", "click centerBtn", "click houseSkill", "click houseSkill");
@@ -154,10 +154,13 @@ public class BattleActionTests
 		Assert.False(Play.Find("Lianjinshi_body").GetComponent<HeroData>().isPlaying);
 		Assert.False(Of<SuperCombo>("SuperCombo").isPlaying);
 		Assert.Null(Of<Animator>("black").lastTrigger);
-		Play.Do("click item1", "click superBtn", "click superBtn");
+		// A cooling button's overlay takes the tap: a second tap neither fires nor warns.
+		Play.Do("click item1", "wait 0.1", "click superBtn", "click superBtn");
 		Assert.Equal(6 - 3, ParameterManager.skillPoint);
-		string shown = Play.Do("show FloatingWindowPool");
-		Assert.Equal(3, shown.Split("\"技能正在释放中…\"").Length - 1);
+		Assert.DoesNotContain("技能正在释放中…", Play.Do("show FloatingWindowPool"));
+		// The potion runs cooldowns four times as fast: the musketeer's ends while her skill still plays.
+		Play.Do("wait 5.2", "click centerBtn");
+		Assert.Contains("技能正在释放中…", Play.Do("show FloatingWindowPool"));
 		Assert.Empty(Host.Errors);
 	}
 
@@ -273,7 +276,7 @@ public class BattleActionTests
 
 		// Time stop (4 points): for five seconds enemies, heroes, the background and the stage clock stand still.
 		Start(0, 0, "_House1", "1", "houseID", "1", "_SuperCombo1", "1", "superComboType", "2", "itemType1", "CDSpeed", "item2", "1");
-		Play.Do("wait 8", "click item1", "click superBtn", "wait 4.1");
+		Play.Do("wait 8", "click item1", "wait 0.1", "click superBtn", "wait 4");
 		Assert.True(ParameterManager.isTimeStop);
 		EnemyData enemy = OnScreen();
 		Transform layer = Play.Find("Bg1(Clone)/layer2").transform;
@@ -289,7 +292,7 @@ public class BattleActionTests
 
 		// The cannon (5 points): five blasts of 800 at the crosshair.
 		Start(0, 0, "_House2", "1", "houseID", "2", "_SuperCombo2", "1", "superComboType", "3", "itemType1", "CDSpeed", "item2", "1");
-		Play.Do("wait 8", "click item1", "click superBtn", "wait 2.1");
+		Play.Do("wait 8", "click item1", "wait 0.1", "click superBtn", "wait 2");
 		Assert.Equal(3, ParameterManager.skillPoint);
 		Assert.NotNull(Active("SC_shitupao_juqi"));
 		Play.Do("wait 2.5");

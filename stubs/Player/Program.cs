@@ -96,7 +96,7 @@ namespace Player
 						Host.Run(float.Parse(arg, CultureInfo.InvariantCulture));
 						return "";
 					case "click":
-						return With(arg, go => UICamera.Notify(go, "OnClick", null));
+						return With(arg, go => UICamera.Notify(Topmost(go), "OnClick", null));
 					case "tap":
 						return With(arg, go => { if (!Host.Tap(go)) Console.WriteLine(arg + " takes no tap"); });
 					case "type":
@@ -137,6 +137,17 @@ namespace Player
 			if (go == null) return "Nothing named " + name + " is active.\n";
 			act(go);
 			return "";
+		}
+
+		/// <summary>What a tap on the object reaches, as NGUI gives it to the topmost collider: an active child with an enabled collider (an overlay) covers it.</summary>
+		static GameObject Topmost(GameObject go)
+		{
+			foreach (Transform child in go.transform)
+			{
+				Collider c = child.GetComponent<Collider>();
+				if (child.gameObject.activeSelf && c != null && c.enabled) return child.gameObject;
+			}
+			return go;
 		}
 
 		static T Need<T>(GameObject go) where T : Component
