@@ -163,7 +163,7 @@ public class SettlementManager : MonoBehaviour
 
   /// <summary>
   /// 通关的关卡成就（levelScoreSheet）：0 首次通过1-1，1~36 3星通关各关，37~39 3星通关整章，
-  /// 40 未受到九命猫攻击伤害通关1-6
+  /// 40 未受到九命猫攻击伤害通关1-6；以及英雄通关成就（无尽模式和金币关卡没有胜负，不算通关）
   /// </summary>
   private void SetStageAchievement(int star)
   {
@@ -193,6 +193,30 @@ public class SettlementManager : MonoBehaviour
     if (level == 0 && stage == 5 && AchievementController.noHurt)
     {
       AchievementSystem.setLevelValue(40, 1);
+    }
+    //英雄通关成就（heroScoreSheet，按上阵的英雄）：0~6 使用该英雄通关，7 火枪手、炼金师、魔法师的组合通关1-12，
+    //11 只使用火枪手通关1-4，18 精灵弓手在1号位（下方，新手教学里的“1楼”）通关
+    string[] heroes = { ParameterManager.topHeroName, ParameterManager.centerHeroName, ParameterManager.bottomHeroName };
+    bool[] played = new bool[7];
+    for (int id = 0; id < played.Length; id++)
+    {
+      played[id] = System.Array.IndexOf(heroes, ParameterManager.heroAttribute[id].heroName) >= 0;
+      if (played[id])
+      {
+        AchievementSystem.setHeroValue(id, AchievementSystem.heroValue[id] + 1);
+      }
+    }
+    if (level == 0 && stage == 11 && played[0] && played[1] && played[2])
+    {
+      AchievementSystem.setHeroValue(7, 1);
+    }
+    if (level == 0 && stage == 3 && string.Concat(heroes) == ParameterManager.heroAttribute[0].heroName)
+    {
+      AchievementSystem.setHeroValue(11, 1);
+    }
+    if (ParameterManager.bottomHeroName == ParameterManager.heroAttribute[3].heroName)
+    {
+      AchievementSystem.setHeroValue(18, AchievementSystem.heroValue[18] + 1);
     }
     //存档，达成的成就当场弹出提示
     AchievementSystem.SaveScoreValue();
