@@ -40,8 +40,8 @@ namespace Player
 			sound.AddComponent<CustomCount>();
 			// Stamina comes back through the whole run, so its clock is kept with the sound object.
 			sound.AddComponent<PhysicalValue>();
-			// The WP8 billing bridge, kept with the sound object: the platform finds it once, after the first scene.
-			Obj("OpenXliveTest", sound).AddComponent<OpenXliveTest>();
+			// The WP8 billing bridge, kept with the sound object: the platform's billing listens to it once it is made.
+			Billing.Listen(Obj("OpenXliveTest", sound).AddComponent<OpenXliveTest>());
 			Obj("GameInits").AddComponent<GameInits>();
 			GameObject pools = Obj("Pools");
 			foreach (string name in new[] { "EnemyBullet", "Gold", "Buff", "SuperCombo", "House", "FloatingWindow" })
