@@ -161,9 +161,7 @@ public class OpenXliveTest : MonoBehaviour
     {
         if (products == null)
         {
-            //本次没有发起购买(如平台报告已拥有的耐久商品)，按报告的商品编号"WN0x"发放
-            products = Id;
-            heroID = int.Parse(Id.Substring(2)) - 1;
+            return;
         }
         Debug.Log("tester test   GetDurableItemId");
         Debug.Log(Id);
@@ -219,6 +217,11 @@ public class OpenXliveTest : MonoBehaviour
             ParameterManager.SetRoleInfo(heroID);
             ParameterManager.SetRoleUnlockInfo(heroID);
             HeroUpgrade.initance.SelectHero(heroID);
+        }
+        //屋女执照：无限体力和每日礼包
+        if (products == ParameterManager.iap[2])
+        {
+            ParameterManager.SetInfinitePhysicalValue(1);
         }
         JsonManager.JsonWriter();
     }
