@@ -130,9 +130,9 @@ public class JsonManager
     /// <returns></returns>
     public static bool HasKey(string key)
     {
-        // A plain substring search over the whole text: a key that only appears inside another key
-        // or a value still reaches the second check. A stored empty string counts as absent.
-        if (json.Contains(key))
+        // The key must be stored itself, not only appear inside another key or a value. A stored
+        // empty string counts as absent.
+        if (json.Contains(key) && _Data["data"].ContainsKey(key))
         {
             if (!GetString(key).Equals(string.Empty))
                 return true;
@@ -154,9 +154,10 @@ public class JsonManager
     public static void DeleteAll()
     {
 
-        // Only the text and the file are cleared. A later JsonReader call finds no file and builds
-        // a fresh store.
+        // The text, the data and the file are cleared. A later JsonReader call finds no file and
+        // builds a fresh store.
         json = string.Empty;
+        _Data = new JsonData();
 
         if (File.Exists(path))
         {

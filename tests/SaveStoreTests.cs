@@ -21,6 +21,8 @@ public class SaveStoreTests
 		Assert.Equal(1200, JsonManager.GetInt("gold"));
 		Assert.Equal("tester", JsonManager.GetString("user"));
 		Assert.Equal(0.25f, JsonManager.GetFloat("BGMVolume"));
+		// Only inside another key: "gold".
+		Assert.False(JsonManager.HasKey("old"));
 
 		JsonManager.DeleteKey("user");
 		Assert.False(JsonManager.HasKey("user"));
