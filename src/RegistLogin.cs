@@ -71,12 +71,12 @@ public class RegistLogin
 	}
 	#endregion
 	
-	//保存账号密码,用于免登陆功能
+	//保存账号,用于免登陆功能;密码不存盘,旧存档里的密码同时清除
 	public void SaveUser(string user, string password)
 	{	
 		ParameterManager.userName=user;
 		JsonManager.SetString("username",user);
-		JsonManager.SetString("password",password);
+		JsonManager.DeleteKey("password");
 		JsonManager.JsonWriter();
 	}
 	
@@ -142,6 +142,7 @@ public class RegistLogin
 				{
 					SpawnWarnning("服务器连接失败，请检查网络",isShow);
 					FloatingWindowManager.GetInistance().CloseWwwLoad();
+					www.Dispose();
 					isLoad=false;
 					yield break;
 				}
@@ -150,25 +151,32 @@ public class RegistLogin
 			{
 				SpawnWarnning("服务器连接失败，请检查网络",isShow);
 				FloatingWindowManager.GetInistance().CloseWwwLoad();
+				www.Dispose();
 				isLoad=false;
 				yield break;
 			}
 			else
 			{
-				Debug.Log("连接成功");
-				Debug.Log(www.text);							//服务器返回的消息，json解析前的
-				Decode(www);										//服务器返回的json解析
-				if(ret==0)											//服务器返回信息，成功
+				try
 				{
-					if(isShow)
-						FloatingWindowManager.GetInistance().SpawnWarnning("上传成功");					//弹出对话框告诉玩家操作完成
-					ParameterManager.saveDataTime=msg;								//保存上传的时间，用于每次登陆时与服务器的时间对比是否使用上传的数据	
-					JsonManager.SetString("savedatatime",ParameterManager.saveDataTime);
+					Debug.Log("连接成功");
+					Debug.Log(www.text);							//服务器返回的消息，json解析前的
+					Decode(www);										//服务器返回的json解析
+					if(ret==0)											//服务器返回信息，成功
+					{
+						if(isShow)
+							FloatingWindowManager.GetInistance().SpawnWarnning("上传成功");					//弹出对话框告诉玩家操作完成
+						ParameterManager.saveDataTime=msg;								//保存上传的时间，用于每次登陆时与服务器的时间对比是否使用上传的数据	
+						JsonManager.SetString("savedatatime",ParameterManager.saveDataTime);
+					}
+					JsonManager.JsonWriter();											//存储到磁盘
 				}
-				JsonManager.JsonWriter();											//存储到磁盘
-				www.Dispose();										//释放www
-				FloatingWindowManager.GetInistance().CloseWwwLoad();
-				isLoad=false;											//正上发送完成防止重复点击
+				finally
+				{
+					www.Dispose();										//释放www
+					FloatingWindowManager.GetInistance().CloseWwwLoad();
+					isLoad=false;											//正上发送完成防止重复点击
+				}
 			}
 		}
 	}
@@ -202,6 +210,7 @@ public class RegistLogin
 				{
 					FloatingWindowManager.GetInistance().SpawnWarnning("服务器连接失败，请检查网络");
 					FloatingWindowManager.GetInistance().CloseWwwLoad();
+					www.Dispose();
 					isLoad=false;
 					yield break;
 				}
@@ -210,49 +219,56 @@ public class RegistLogin
 			{
 				FloatingWindowManager.GetInistance().SpawnWarnning("服务器连接失败，请检查网络");
 				FloatingWindowManager.GetInistance().CloseWwwLoad();
+				www.Dispose();
 				isLoad=false;
 				yield break;
 			}
 			else
 			{
-				Debug.Log("连接成功");
-				Debug.Log(www.text);
-				Decode(www);										//服务器返回数据
-				if(ret==0)												//成功
+				try
 				{
-					SaveUser(user,password);
+					Debug.Log("连接成功");
+					Debug.Log(www.text);
+					Decode(www);										//服务器返回数据
+					if(ret==0)												//成功
+					{
+						SaveUser(user,password);
 					
-					FloatingWindowManager.GetInistance().SpawnWarnning("登陆成功");						//成功弹出对话框
+						FloatingWindowManager.GetInistance().SpawnWarnning("登陆成功");						//成功弹出对话框
 					
-						LitJson.JsonData ld=LitJson.JsonMapper.ToObject(www.text);
-						newPlayer=ld["data"]["user"]["isNewUser"].ToString();	//服务器返回的是否为新用户
-						if(newPlayer.Equals("0"))						//新用户
-						{
-							Debug.Log("新用户");
+							LitJson.JsonData ld=LitJson.JsonMapper.ToObject(www.text);
+							newPlayer=ld["data"]["user"]["isNewUser"].ToString();	//服务器返回的是否为新用户
+							if(newPlayer.Equals("0"))						//新用户
+							{
+								Debug.Log("新用户");
+							}
+							else												//不是新用户，解析服务器上的存档
+							{
+								Debug.Log("不是新用户");
+								 DeCodeAll(www);								//把服务器返回来的具体数据解析出来
 						}
-						else												//不是新用户，解析服务器上的存档
+						yield return new WaitForSeconds(2);					//增加用户等待时间
+						JsonManager.JsonWriter();
+						main.LoginSuccess();								//跳转到其他界面
+					}
+					else
+					{
+						if(ret==1)																//密码
 						{
-							Debug.Log("不是新用户");
-							 DeCodeAll(www);								//把服务器返回来的具体数据解析出来
+							FloatingWindowManager.GetInistance().SpawnWarnning("用户名密码不正确");						
+						}
+						else if(ret==2)															//账号不存在
+						{
+							FloatingWindowManager.GetInistance().SpawnWarnning("用户名不存在");
+						}
 					}
-					yield return new WaitForSeconds(2);					//增加用户等待时间
-					JsonManager.JsonWriter();
-					main.LoginSuccess();								//跳转到其他界面
 				}
-				else
+				finally
 				{
-					if(ret==1)																//密码
-					{
-						FloatingWindowManager.GetInistance().SpawnWarnning("用户名密码不正确");						
-					}
-					else if(ret==2)															//账号不存在
-					{
-						FloatingWindowManager.GetInistance().SpawnWarnning("用户名不存在");
-					}
+					www.Dispose();
+					FloatingWindowManager.GetInistance().CloseWwwLoad();
+					isLoad=false;
 				}
-				www.Dispose();
-				FloatingWindowManager.GetInistance().CloseWwwLoad();
-				isLoad=false;
 			}
 		}
 	}
@@ -289,6 +305,7 @@ public class RegistLogin
 				{
 					FloatingWindowManager.GetInistance().SpawnWarnning("服务器连接失败，请检查网络");
 					FloatingWindowManager.GetInistance().CloseWwwLoad();
+					www.Dispose();
 					isLoad=false;
 					yield break;
 				}
@@ -297,28 +314,35 @@ public class RegistLogin
 			{
 				FloatingWindowManager.GetInistance().SpawnWarnning("服务器连接失败，请检查网络");
 				FloatingWindowManager.GetInistance().CloseWwwLoad();
+				www.Dispose();
 				isLoad=false;
 				yield break;
 			}
 			else
 			{
-				Debug.Log("连接成功");
-				Debug.Log(www.text);
-				Decode(www);										//解析Json
-				if(ret==0)											//注册成功
+				try
 				{
-					main.LoginSuccess();
-					SaveUser(user,password);
-					CountlyManager.Emit("注册",1,0,null);
-					FloatingWindowManager.GetInistance().SpawnWarnning("注册成功");		//成功弹出对话框
+					Debug.Log("连接成功");
+					Debug.Log(www.text);
+					Decode(www);										//解析Json
+					if(ret==0)											//注册成功
+					{
+						main.LoginSuccess();
+						SaveUser(user,password);
+						CountlyManager.Emit("注册",1,0,null);
+						FloatingWindowManager.GetInistance().SpawnWarnning("注册成功");		//成功弹出对话框
+					}
+					else
+					{
+						FloatingWindowManager.GetInistance().SpawnWarnning("注册失败，用户已经存在");						//注册失败弹出对话框
+					}
 				}
-				else
+				finally
 				{
-					FloatingWindowManager.GetInistance().SpawnWarnning("注册失败，用户已经存在");						//注册失败弹出对话框
+					FloatingWindowManager.GetInistance().CloseWwwLoad();
+					www.Dispose();
+					isLoad=false;
 				}
-				FloatingWindowManager.GetInistance().CloseWwwLoad();
-				www.Dispose();
-				isLoad=false;
 			}
 		}
 	}
@@ -333,6 +357,7 @@ public class RegistLogin
 		if(Application.internetReachability==NetworkReachability.NotReachable)
 		{
 			FloatingWindowManager.GetInistance().SpawnWarnning("服务器连接失败，请检查网络");
+			FloatingWindowManager.GetInistance().CloseWwwLoad();
 		}
 		else if(!isLoad)
 		{
@@ -360,6 +385,7 @@ public class RegistLogin
 				{
 					FloatingWindowManager.GetInistance().SpawnWarnning("服务器连接失败，请检查网络");
 					FloatingWindowManager.GetInistance().CloseWwwLoad();
+					www.Dispose();
 					isLoad=false;
 					yield break;
 				}
@@ -368,6 +394,7 @@ public class RegistLogin
 			{
 				FloatingWindowManager.GetInistance().SpawnWarnning("服务器连接失败，请检查网络");
 				FloatingWindowManager.GetInistance().CloseWwwLoad();
+				www.Dispose();
 				isLoad=false;
 				yield break;
 			}
@@ -378,6 +405,7 @@ public class RegistLogin
 				Decode(www);										//服务器返回的json解析
 				if(ret==0)											//服务器返回信息，成功
 				{
+					FloatingWindowManager.GetInistance().CloseWwwLoad();
 					if(buyReturn!=null)
 					{
 						buyReturn ("LB01");
@@ -614,7 +642,7 @@ public class RegistLogin
 	{
 		LitJson.JsonData jd=LitJson.JsonMapper.ToObject(www.text);
 	
-		if(jd["data"]["user"]["playerName"]!=null)
+		if(jd["data"]["user"].ContainsKey("playerName")&&jd["data"]["user"]["playerName"]!=null)
 		{
 			ParameterManager.SetPlayerName(jd["data"]["user"]["playerName"].ToString());	
 		}
@@ -632,11 +660,11 @@ public class RegistLogin
 			GoldStageController.SaveTime(jd["data"]["user"]["goldStageTime"].ToString());
 
 #region 体力解析
-			if(jd["data"]["user"]["physicalValue"]!=null)
+			if(jd["data"]["user"].ContainsKey("physicalValue")&&jd["data"]["user"]["physicalValue"]!=null)
 				ParameterManager.physicalValue=DecodeToInt(jd["data"]["user"]["physicalValue"].ToString());
 			else ParameterManager.physicalValue=50;
 			GameInfoManager.GetInstance().SetPhysicalValue(ParameterManager.physicalValue);
-			if(jd["data"]["user"]["physicalTime"]!=null)
+			if(jd["data"]["user"].ContainsKey("physicalTime")&&jd["data"]["user"]["physicalTime"]!=null)
 			PhysicalValue.SaveTime(jd["data"]["user"]["physicalTime"].ToString());
 			else PhysicalValue.SaveTime(DateTime.Now);
 #endregion

@@ -63,13 +63,45 @@ public class AccountTests
 			Play.Do("click userBtn", "type userInput player1", "type passwordInput secret1", "click loginBtn", "wait 2.1");
 			Assert.True(Play.Find("menuWindow").activeSelf);
 			Assert.Equal("player1", Saved("username"));
-			Assert.Equal("secret1", Saved("password"));
+			Assert.DoesNotContain("secret1", File.ReadAllText(Play.SaveFile));
 			AssertProgress();
 
 			Play.ToMain(false);
 			AssertProgress();
 			Assert.Empty(Host.Errors);
 		}
+	}
+
+	[Fact]
+	public void AnOlderSaveWithoutStaminaLogsInAndOneThatCannotBeReadLeavesTheNextTryFree()
+	{
+		using (Server server = TestServer.Start())
+		{
+			Play.ToMain(true);
+			Register("player1");
+			Resave(server, "player1", "physicalValue", "physicalTime");
+			Play.ToMain(true);
+			Play.Do("click userBtn", "type userInput player1", "type passwordInput secret1", "click loginBtn", "wait 2.1");
+			Assert.True(Play.Find("menuWindow").activeSelf);
+			Assert.Equal(50, ParameterManager.physicalValue);
+			Assert.Empty(Host.Errors);
+
+			Resave(server, "player1", "enemyUnlock");
+			Play.ToMain(true);
+			Play.Do("click userBtn", "type userInput player1", "type passwordInput secret1", "click loginBtn", "wait 2.1");
+			Assert.Contains("KeyNotFoundException", Assert.Single(Host.Errors));
+			Assert.DoesNotContain("WWWLoading", Play.Do(Floating));
+			Play.Do("type userInput player2", "click registBtn");
+			Assert.True(Play.Find("menuWindow").activeSelf);
+		}
+	}
+
+	/// <summary>Puts the account's save back on the server without the given user fields, as an older game left it.</summary>
+	static void Resave(Server server, string name, params string[] missing)
+	{
+		JsonObject data = JsonNode.Parse(TestServer.Post(server, "users/login", "username", name, "password", "secret1"))["data"].AsObject();
+		foreach (string key in missing) data["user"].AsObject().Remove(key);
+		TestServer.Post(server, "users/savedata", "username", name, "saveData", new JsonObject { ["data"] = data.DeepClone() }.ToJsonString());
 	}
 
 	static void AssertProgress()
