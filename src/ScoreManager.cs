@@ -124,22 +124,28 @@ public class ScoreManager : MonoBehaviour
                 isLoad = false;
                 yield break;
             }
-            Debug.Log(data.text);
-            Decode(data);
-            if (ret == 0)
+            try
             {
-                Debug.Log("修改名字成功");
-                input.gameObject.SetActive(false);
-                ParameterManager.SetPlayerName(input.value);
-                FloatingWindowManager.GetInistance().CloseWwwLoad();
-                confirmWindow.SetActive(true);
+                Debug.Log(data.text);
+                Decode(data);
+                if (ret == 0)
+                {
+                    Debug.Log("修改名字成功");
+                    input.gameObject.SetActive(false);
+                    ParameterManager.SetPlayerName(input.value);
+                    FloatingWindowManager.GetInistance().CloseWwwLoad();
+                    confirmWindow.SetActive(true);
+                }
+                else if (ret == 1)
+                {
+                    FloatingWindowManager.GetInistance().SpawnWarnning("昵称已存在");
+                }
             }
-            else if (ret == 1)
+            finally
             {
-                FloatingWindowManager.GetInistance().SpawnWarnning("昵称已存在");
                 FloatingWindowManager.GetInistance().CloseWwwLoad();
+                isLoad = false;
             }
-            isLoad = false;
         }
     }
     #endregion
