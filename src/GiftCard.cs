@@ -66,6 +66,8 @@ public class GiftCard  {
 				
 				FloatingWindowManager.GetInistance().CloseWwwLoad();
 				
+				www.Dispose();
+				
 				isLoad =false;
 				yield break;
 			}
@@ -76,48 +78,52 @@ public class GiftCard  {
 			
 			FloatingWindowManager.GetInistance ().CloseWwwLoad ();
 			
+			www.Dispose();
+			
 			isLoad = false;
 			yield break;
 		}
 		
-		Debug.Log ("账号服务器连接成功");
-		Debug.Log (www.text);
+		try {
+			Debug.Log ("账号服务器连接成功");
+			Debug.Log (www.text);
 		
-		JsonData jd = JsonMapper.ToObject (www.text);
+			JsonData jd = JsonMapper.ToObject (www.text);
 		
-		ret = int.Parse (jd ["ret"].ToString ());
-		msg = jd ["msg"].ToString();
+			ret = int.Parse (jd ["ret"].ToString ());
+			msg = jd ["msg"].ToString();
 		
-		Debug.Log (ret + msg);
+			Debug.Log (ret + msg);
 		
-		// A ret outside 0 to 3 shows no message, but the loading window still closes.
-		switch (ret) {
-		// giftcard/giftid
-		case 0:
-			if(jd ["data"] != null)
-			{
-				type = jd ["data"]["typeId"].ToString();
-				Debug.Log(type);
-				GiftType();
+			// A ret outside 0 to 3 shows no message, but the loading window still closes.
+			switch (ret) {
+			// giftcard/giftid
+			case 0:
+				if(jd ["data"] != null)
+				{
+					type = jd ["data"]["typeId"].ToString();
+					Debug.Log(type);
+					GiftType();
+				}
+				FloatingWindowManager.GetInistance ().SpawnWarnning ("领取功能");
+				break;
+			case 1:
+				FloatingWindowManager.GetInistance ().SpawnWarnning ("输入的卡号不对");
+				break;
+			case 2:
+				FloatingWindowManager.GetInistance ().SpawnWarnning ("该卡号已经使用过");
+				break;
+			case 3:
+				FloatingWindowManager.GetInistance ().SpawnWarnning ("领取失败,此类型已经领过了");
+				break;
 			}
-			FloatingWindowManager.GetInistance ().SpawnWarnning ("领取功能");
-			break;
-		case 1:
-			FloatingWindowManager.GetInistance ().SpawnWarnning ("输入的卡号不对");
-			break;
-		case 2:
-			FloatingWindowManager.GetInistance ().SpawnWarnning ("该卡号已经使用过");
-			break;
-		case 3:
-			FloatingWindowManager.GetInistance ().SpawnWarnning ("领取失败,此类型已经领过了");
-			break;
+		} finally {
+			FloatingWindowManager.GetInistance ().CloseWwwLoad ();
+			
+			www.Dispose();
+			
+			isLoad =false;
 		}
-		
-		FloatingWindowManager.GetInistance ().CloseWwwLoad ();
-		
-		www.Dispose();
-		
-		isLoad =false;
 	}
 
 	/// <summary>
