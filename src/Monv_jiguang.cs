@@ -107,9 +107,8 @@ public class Monv_jiguang : MonoBehaviour {
 					weakness = null;
 				}
 		}else if (hit.collider.transform.name.Contains ("Boss2_paodan")) {
-				// The cached paodan is reused when weakness is set, so it must already have been
-				// assigned.
-				if (weakness == null) {
+				// The cached paodan is looked up again whenever the beam meets another shell.
+				if (paodan == null || paodan.gameObject != hit.collider.gameObject) {
 					paodan = hit.collider.gameObject.GetComponent<Boss_Yaosai_Paodan>();
 				}
 				paodan.Fantan();

@@ -565,6 +565,24 @@ public class BattleActionTests
 	}
 
 	[Fact]
+	public void TheWitchsBeamHeldOnTheFortressSendsBackAShellThatCrossesIt()
+	{
+		Start(1, 10, Team("Lianjinshi", "Huoqiangshou", "Monv").Concat(new[] { "Gold", "9000" }).ToArray());
+		while (Play.Find("Boss_Yaosai001") == null) Fight(1, null, false);
+		Boss_Yaosai fort = Of<Boss_Yaosai>("Boss_Yaosai001");
+		Fight(6, null, false);
+		// The beam aims where the screen is held (no command holds it): at the crossbow, for a few frames.
+		Transform crossbow = fort.zhongnu.transform, beam = Play.Find("Monv_Laser_Mode1(Clone)").transform;
+		ParameterManager.blank_Pos = crossbow.position;
+		Play.Do("wait 0.1");
+		GameObject shell = Actives("Boss2_paodan").First(o => o.GetComponent<Collider2D>().enabled);
+		shell.transform.position = Vector3.Lerp(beam.position, crossbow.position, 0.5f);
+		Play.Do("wait 0.02");
+		Assert.True(shell.GetComponent<Rigidbody2D>().velocity.x > 0);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
 	public void TheBlackDragonBreathesFireballsLaysFireFruitsAndFallsOpeningItsChest()
 	{
 		// Stage 3-11: the dragon comes at 55 s. Its waves are let be; the house is revived when it falls.
