@@ -314,16 +314,19 @@ public static void ReastCDList()
 }
 
 /// <summary>
-/// Fills the shield and keeps it for 30 seconds unless isShield is cleared sooner.
+/// Fills the shield and keeps it for 30 seconds unless isShield is cleared sooner; a shield still
+/// up gives way to the new one.
 /// </summary>
 IEnumerator ManaShield()
 {
 	ParameterManager.manaShield = ParameterManager.maxManaShield;
 	ParameterManager.isShield = true;
-	mana = Instantiate (item_ManaShield)as GameObject;
+	Destroy (mana);
+	GameObject shield = mana = Instantiate (item_ManaShield)as GameObject;
 	yield return new WaitForSeconds(30);
-	// If isShield was already cleared elsewhere, this skips the destroy and its effect.
-	if(ParameterManager.isShield)
+	// If isShield was already cleared elsewhere, or a newer shield took over, this skips the
+	// destroy and its effect.
+	if(ParameterManager.isShield && mana == shield)
 	{
 		ParameterManager.isShield = false;
 		DestroyManaShield ();
@@ -331,7 +334,7 @@ IEnumerator ManaShield()
 }
 
 /// <summary>
-/// Destroys only the last shield spawned, since mana holds one reference.
+/// Destroys the shield that is up, which mana holds.
 /// </summary>
 public void DestroyManaShield()
 {

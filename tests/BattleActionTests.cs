@@ -359,6 +359,24 @@ public class BattleActionTests
 	}
 
 	[Fact]
+	public void ASecondManaShieldTakesTheFirstOnesPlaceAndKeepsItsOwnThirtySeconds()
+	{
+		Start(0, 0, "itemType1", "ManaShield", "item4", "2");
+		Play.Do("wait 10", "click item1", "wait 10");
+		// The button cools for longer than a shield lasts, so the second one is raised as the button does it.
+		ItemManager.instance.OpenManaShield();
+		Play.Do("wait 0.1");
+		Assert.Single(Actives("Item_ManaShield("));
+		Play.Do("wait 10");
+		Assert.True(ParameterManager.isShield);
+		Assert.Single(Actives("Item_ManaShield("));
+		Play.Do("wait 20");
+		Assert.False(ParameterManager.isShield);
+		Assert.Empty(Actives("Item_ManaShield("));
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
 	public void WithNoneLeftTheBuyWindowWaitsBuysWithGoldAndUsesTheItemOrCancels()
 	{
 		Start(0, 0, "itemType1", "Power", "itemType2", "ManaShield", "Gold", "700");
