@@ -63,8 +63,7 @@ public class HeroAttribute {
         heroNameCN = heroJson.heroNameCN;
     }
     /// <summary>
-    /// Rebuilds stats for level lv. Power is computed as for lv - 1 while LevelUp uses lv, so
-    /// results at the same level differ.
+    /// Rebuilds stats for level lv; LevelUp gives the same at each level.
     /// </summary>
     public void Init() {
         power = PowerUp(lv - 1);
@@ -82,7 +81,7 @@ public class HeroAttribute {
         if (lv < 10) {
             if (ParameterManager.SetGold(-useMoney)) {
                 lv = LvUp();
-                power = PowerUp(lv);
+                power = PowerUp(lv - 1);
                 speed = SpeedUp();
                 cdTime = CDTimeUp();
                 _Power += 0.1f;

@@ -183,6 +183,13 @@ public class SelectSceneTests
 		Assert.Equal(2, ParameterManager.heroAttribute[1].lv);
 		Assert.Equal(2, ParameterManager.houseAttribute[0].lv);
 		Assert.Equal(AttackMode.ExtendMode1, ParameterManager.heroMessage[0].mode);
+
+		// A level-up gives the power that the same level gives when it is rebuilt, as the window shows it.
+		HeroAttribute alchemist = ParameterManager.heroAttribute[1];
+		alchemist.LevelUp(0);
+		float levelled = alchemist.power;
+		alchemist.Init();
+		Assert.Equal(alchemist.power, levelled);
 	}
 
 	[Fact]
