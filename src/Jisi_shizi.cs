@@ -16,7 +16,7 @@ public class Jisi_shizi : MonoBehaviour {
 	void OnEnable () {
 		isDown = false;
 		guanghuan.SetActive (false);
-		shizi.rotation = new Quaternion (0, 0, 0, 0);
+		shizi.rotation = Quaternion.identity;
 	}
 	void Update () {
 		if (isDown) {

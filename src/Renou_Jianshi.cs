@@ -80,8 +80,9 @@ using PathologicalGames;
 		}
 		void Turn(int i){
 			// quaternion.y of 1 with the other components 0 flips the sprite 180 degrees around y,
-			// which mirrors it.
+			// which mirrors it; y of 0 with w of 1 is no turn.
 			quaternion.y = i;
+			quaternion.w = 1 - i;
 			trans.rotation = quaternion;
 				}
 		void Move(Vector3 v){

@@ -7,7 +7,7 @@ public class ShadowFollow : MonoBehaviour {
 	private Quaternion angle;
 	
 	void Start () {
-		angle = new Quaternion(0,0,0,0);
+		angle = Quaternion.identity;
 
 	}
 	void Update () {
