@@ -36,14 +36,14 @@ public class HeroSpeak {
 	}
 	
 	/// <summary>
-	/// Walking down, entry i stays picked while rand is below the summed weight of entries 0..i.
-	/// Weights 5,5 on entries 0,1: rand 1-4 gives entry 0, 5-9 entry 1.
+	/// Walking down, entry i stays picked while rand is at most the summed weight of entries 0..i.
+	/// Weights 5,5 on entries 0,1: rand 1-5 gives entry 0, 6-10 entry 1.
 	/// </summary>
 	private void GetSpeakText(){
 		rand = Random.Range (1, speakWeight + 1);
 		_SpeakWeight = speakWeight;
 		for (int i = 9; i >= 0; i--) {
-			if(rand<_SpeakWeight){
+			if(rand<=_SpeakWeight){
 				_Str = ParameterManager.heroSpeakData[_ID+i].speakStr;
 				_SpeakWeight -= ParameterManager.heroSpeakData[_ID+i].speakWeight;
 			}else{
