@@ -119,8 +119,8 @@ public abstract class EnemyData : MonoBehaviour {
     private int enemyType;
 
     /// <summary>
-    /// Runs once per pooled instance, so max health and the gold split are fixed at first creation
-    /// and are not recomputed if level, stage or endless wave change later.
+    /// Runs once per pooled instance, so the level, stage and gold split are fixed at first
+    /// creation; max health is worked out on each spawn in OnEnable, at the endless wave of then.
     /// </summary>
     public virtual void Awake() {
         //获取自身组件
@@ -132,12 +132,6 @@ public abstract class EnemyData : MonoBehaviour {
         isFirst = true;
         _LevelId = ParameterManager.nowLevelId >= 0 ? ParameterManager.nowLevelId : 0;
         _StageId = ParameterManager.nowStageId >= 0 ? ParameterManager.nowStageId : 0;
-        maxHealthPoint = data.health;
-        // Scales by level and stage. For example, health 100 at level 2, stage 3 gives 100 +
-        // (int)(100 * 3.3) = 430.
-        maxHealthPoint = maxHealthPoint + (int)(maxHealthPoint * ((_LevelId * 1.5f) + (_StageId * 0.1f)));
-        // Endless wave adds 10% per wave on top of that, so wave 5 turns 430 into 645.
-        maxHealthPoint = maxHealthPoint + (int)(maxHealthPoint * (ParameterManager.endlessWave * 0.1f));
         power = data.power;
         moveSpeed = data.speed;
         //怪物死亡分数
@@ -180,6 +174,12 @@ public abstract class EnemyData : MonoBehaviour {
     /// walks on screen in Update.
     /// </summary>
     public virtual void OnEnable() {
+        maxHealthPoint = data.health;
+        // Scales by level and stage. For example, health 100 at level 2, stage 3 gives 100 +
+        // (int)(100 * 3.3) = 430.
+        maxHealthPoint = maxHealthPoint + (int)(maxHealthPoint * ((_LevelId * 1.5f) + (_StageId * 0.1f)));
+        // Endless wave adds 10% per wave on top of that, so wave 5 turns 430 into 645.
+        maxHealthPoint = maxHealthPoint + (int)(maxHealthPoint * (ParameterManager.endlessWave * 0.1f));
         //生命初始状态为最大状态
         healthPoint = maxHealthPoint;
         jiansuSpeed = 1f;

@@ -124,6 +124,35 @@ public class EndlessGoldTests
 	}
 
 	[Fact]
+	public void AnEnemyBackFromItsPoolHasTheHealthOfTheWaveItComesIn()
+	{
+		ToSelect("_Level", "1");
+		Play.Do("click endlessBtn", "wait 1", "click gameStartButton");
+		// The first wave's enemies are shot down as they come on screen.
+		System.Collections.Generic.HashSet<GameObject> first = new System.Collections.Generic.HashSet<GameObject>();
+		while (ParameterManager.endlessWave < 2)
+		{
+			foreach (GameObject e in ParameterManager.enemyArray.ToArray())
+			{
+				first.Add(e);
+				if (e.GetComponent<Collider2D>().enabled) Kill(e.name, () => e.activeSelf ? e.GetComponent<EnemyData>().healthPoint : 0);
+			}
+			Play.Do("wait 0.5");
+		}
+		GameObject[] left = ParameterManager.enemyArray.ToArray();
+		Play.Do("wait 15");
+		// What the second wave sends, new or back from its pool, has its 20% more health.
+		GameObject[] second = ParameterManager.enemyArray.Except(left).ToArray();
+		Assert.Contains(second, first.Contains);
+		foreach (EnemyData enemy in second.Select(e => e.GetComponent<EnemyData>()))
+		{
+			int health = ParameterManager.enemydatas[enemy.enemyID].health;
+			Assert.Equal(health + (int)(health * (2 * 0.1f)), enemy.maxHealthPoint);
+		}
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
 	public void TheGoldWagonsEnemiesDropTheirGoldWhichIsKeptAndPlayingStartsTheCooldown()
 	{
 		ToSelect("_Stage", "6", "Gold", "100", "GoldStageTime", When(DateTime.Now.AddHours(-1)));
