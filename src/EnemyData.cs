@@ -516,6 +516,7 @@ public abstract class EnemyData : MonoBehaviour {
         // Called once per second but subtracts 0.5, so a 3 s slow really lasts about 6 s.
         jiansuTime -= 0.5f;
         if (jiansuTime <= 0) {
+            CancelInvoke("Jiansu");
             CancelBingdong();
             jiansuSpeed = 1f;
             skeletAnim.timeScale = 1f;

@@ -219,6 +219,21 @@ public class BattleTests
 		Play.Do("wait 1.5");
 		Assert.False(fire.gameObject.activeSelf);
 		Assert.False(target.gameObject.activeSelf);
+
+		// The second mode slows: half speed for its time; once it is over, a second slow lasts as long.
+		ToBattle(0, 1, "HuoqiangshouMode", "2");
+		Play.Do("click gameStartButton", "wait 7.5");
+		enemy = Enemy(Active("Enemy_Weibing"));
+		while (!enemy.collider2D.enabled) Play.Do("wait 0.1");
+		for (int slow = 0; slow < 2; slow++)
+		{
+			Assert.Equal("trigger\n", Play.Do("hit " + Active("Huoqiangshou_jiansu") + " " + enemy.name));
+			Play.Do("wait 4");
+			Assert.Equal(0.5f, enemy.jiansuSpeed);
+			Play.Do("wait 1.5");
+			Assert.Equal(1f, enemy.jiansuSpeed);
+			Assert.False(enemy.IsInvoking("Jiansu"));
+		}
 		Assert.Empty(Host.Errors);
 	}
 
