@@ -49,9 +49,8 @@ public class Bullet_Feikongting : WeaknessData
 	{
 		if(!isDespawn)
 		{
-			// Moving along -right with right aimed at the target makes the missile travel away
-			// from its aim direction.
-			bullet.Translate(bullet.right * -speed * Time.deltaTime);
+			// Translate works in the missile's own space, where right is aimed at the target.
+			bullet.Translate(Vector3.right * speed * Time.deltaTime);
 			
 			// Past x = -5 the missile hits; ToDeath sets isDespawn, so damage is dealt only once.
 			if(bullet.position.x < -5f)

@@ -601,6 +601,21 @@ public class BattleActionTests
 	}
 
 	[Fact]
+	public void TheGunshipsMissileFliesStraightAtItsMarkAboveTheHouse()
+	{
+		// Stage 2-7: the gunship comes at 40 s and fires from high above the house. Its waves are let be.
+		Start(1, 6, "Gold", "9000");
+		while (Active("Bullet_Feikongting_daodan") == null) Fight(0.1f, null, false);
+		Transform missile = Play.Find(Active("Bullet_Feikongting_daodan")).transform;
+		Vector3 from = missile.position, mark = ParameterManager.player.position + new Vector3(0, 4, 0);
+		Play.Do("wait 0.5");
+		Vector3 flown = missile.position - from, aim = mark - from;
+		Assert.True(aim.y < -1 && flown.x < 0, "aim " + aim + ", flown " + flown);
+		Assert.Equal(aim.y / aim.x, flown.y / flown.x, 3);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
 	public void TheBlackDragonBreathesFireballsLaysFireFruitsAndFallsOpeningItsChest()
 	{
 		// Stage 3-11: the dragon comes at 55 s. Its waves are let be; the house is revived when it falls.

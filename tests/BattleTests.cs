@@ -324,8 +324,9 @@ public class BattleTests
 		string[] enemies = { "Baoxiang_Niao", "Baoxiang_Tu", "Enemy_Bianfuwang", "Enemy_Dijing", "Enemy_Dunbing", "Enemy_Feikongting", "Enemy_Huojianbing",
 			"Enemy_Huojingling", "Enemy_Huolong", "Enemy_Jiumingmao", "Enemy_Kulou", "Enemy_Laoshujing", "Enemy_Paoche", "Enemy_Shijiu", "Enemy_Toudanbianfu",
 			"Enemy_Tujiuxiaodi", "Enemy_Tujiuzhihuiguan", "Enemy_Wakuangshouren", "Enemy_Weibing", "Enemy_Xiaoemo" };
-		// Before the start, so that no wave of the stage comes in between.
+		// Before the start, so that no wave of the stage comes in between; the gunship's missiles aim at the house's spot, as once started.
 		ToBattle(0, 0);
+		ParameterManager.player = Play.Find("Player").transform;
 		SpawnPool pool = PoolManager.Pools["Enemy"];
 		int gold = 0;
 		foreach (string name in enemies)
