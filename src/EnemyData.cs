@@ -688,15 +688,13 @@ public abstract class EnemyData : MonoBehaviour {
             }
         }
         else if (ringRandom > 900 && ringRandom < 950) {
-            // Uses _Pos as last set, the spawn point or the last coin or ring position, not
-            // necessarily the current position.
-            goldPool.Spawn("HealthItem", _Pos, Quaternion.identity);
+            goldPool.Spawn("HealthItem", me.position, Quaternion.identity);
         }
         else if (ringRandom > 850 && ringRandom < 900) {
-            goldPool.Spawn("ScoreFish", _Pos, Quaternion.identity);
+            goldPool.Spawn("ScoreFish", me.position, Quaternion.identity);
         }
         else if (ringRandom > 800 && ringRandom < 850) {
-            goldPool.Spawn("ScoreLetter", _Pos, Quaternion.identity);
+            goldPool.Spawn("ScoreLetter", me.position, Quaternion.identity);
         }
     }
 

@@ -265,6 +265,33 @@ public class BattleTests
 	}
 
 	[Fact]
+	public void AnItemAnEnemyDropsComesWhereItFalls()
+	{
+		ToBattle(0, 0);
+		SpawnPool pool = PoolManager.Pools["Enemy"];
+		pool.CreatePrefabPool(new PrefabPool(((GameObject)Resources.Load("Prefabs/Enemy/Enemy_Kulou")).transform) { preloadAmount = 0 });
+		// Skeletons walk in from x 5 for one to four seconds and fall; some drop a health potion, a fish or a letter.
+		int drops = 0;
+		for (int i = 0; i < 60 && drops < 3; i++)
+		{
+			new EnemySpawnOfTime(pool, new Vector3(5, -3.35f, -1), "Enemy_Kulou", 0, 1).SpwanEnemy("Enemy_Kulou");
+			Play.Do("wait " + (1 + i % 4));
+			EnemyData enemy = ParameterManager.enemyArray.Last().GetComponent<EnemyData>();
+			enemy.healthPoint = 0;
+			Play.Do("wait 0.02");
+			GameObject item = Host.Objects().FirstOrDefault(o => o.activeInHierarchy && new[] { "HealthItem", "ScoreFish", "ScoreLetter" }.Any(o.name.StartsWith));
+			if (item != null)
+			{
+				drops++;
+				Assert.Equal(enemy.transform.position.x, item.transform.position.x, 0.2);
+			}
+			Play.Do("wait 5");
+		}
+		Assert.Equal(3, drops);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
 	public void VictoryComesThreeSecondsAfterTheStageTimeOnceNoEnemyIsLeft()
 	{
 		ToBattle(0, 0);
