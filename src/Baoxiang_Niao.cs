@@ -167,7 +167,7 @@ public class Baoxiang_Niao : EnemyData
         if (state.ToString().Equals("daizidiaoxia"))
         {
             isRun = true;
-            jinbidai.transform.position = new Vector3(jinbidai.transform.position.x, jinbidai.transform.position.y, -jinbidai.transform.position.z);
+            _xiang.transform.localPosition = new Vector3(_xiang.transform.localPosition.x, _xiang.transform.localPosition.y, -_xiang.transform.localPosition.z);
             transform.eulerAngles = new Vector3(0, 180f, 0);
             skeletAnim.state.SetAnimation(0, "yidong", true);
         }

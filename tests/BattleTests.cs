@@ -292,6 +292,23 @@ public class BattleTests
 	}
 
 	[Fact]
+	public void TheChestBirdDropsItsBagAndTurnsAwayWithTheBagStillBehindIt()
+	{
+		ToBattle(0, 0);
+		SpawnPool pool = PoolManager.Pools["Enemy"];
+		pool.CreatePrefabPool(new PrefabPool(((GameObject)Resources.Load("Prefabs/Enemy/Baoxiang_Niao")).transform) { preloadAmount = 0 });
+		new EnemySpawnOfTime(pool, new Vector3(5, -3.35f, -1), "Baoxiang_Niao", 0, 1).SpwanEnemy("Baoxiang_Niao");
+		Transform bird = ParameterManager.enemyArray.Last().transform, bag = bird.Find("Jinbidai(Clone)");
+		Assert.True(bag.position.z > bird.position.z);
+		// Past x 0 it lets the bag down, turns and flies back to the right.
+		for (int i = 0; i < 100 && bird.eulerAngles.y != 180; i++) Play.Do("wait 0.1");
+		Assert.Equal(180, bird.eulerAngles.y, 3);
+		Assert.Same(bird, bag.parent);
+		Assert.True(bag.position.z > bird.position.z, "bag " + bag.position.z + ", bird " + bird.position.z);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
 	public void VictoryComesThreeSecondsAfterTheStageTimeOnceNoEnemyIsLeft()
 	{
 		ToBattle(0, 0);
