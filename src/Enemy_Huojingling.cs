@@ -37,11 +37,11 @@ public class Enemy_Huojingling : EnemyData {
 		}
 	}
 
-	void FixedUpdate ()
+	void LateUpdate ()
 	{
-				// A click within 0.5 units of this enemy costs it 500 health, but only while its
-				// collider is enabled.
-				if (Input.GetMouseButtonDown (0) && this.collider2D.enabled) {
+				// A click within 0.5 units of this enemy costs it 500 health, once per click, while
+				// its collider is enabled and the game is not paused.
+				if (Input.GetMouseButtonDown (0) && this.collider2D.enabled && Time.timeScale != 0) {
 						_Pos = Camera.main.ScreenToWorldPoint (Input.mousePosition);
 						if (Vector2.Distance (me.position, _Pos) < 0.5f) {
 							    healthPoint -= 500;
