@@ -106,10 +106,10 @@ public class Boss_Yaosai : MonoBehaviour
 				ParameterManager.SetComb (BattleControll.combo);
 				StartCoroutine (Despawn ());
 			}
-			// All three parts use the huopao's world position as their start.
-			huopao.transform.localPosition = Vector3.MoveTowards (huopao.transform.position, Vector3.zero, Time.deltaTime);
-			zhongnu.transform.localPosition = Vector3.MoveTowards (huopao.transform.position, Vector3.zero, Time.deltaTime);
-			baoshi.transform.localPosition = Vector3.MoveTowards (huopao.transform.position, Vector3.zero, Time.deltaTime);
+			// Each of the three parts slides from its own place towards the boss's centre.
+			huopao.transform.localPosition = Vector3.MoveTowards (huopao.transform.localPosition, Vector3.zero, Time.deltaTime);
+			zhongnu.transform.localPosition = Vector3.MoveTowards (zhongnu.transform.localPosition, Vector3.zero, Time.deltaTime);
+			baoshi.transform.localPosition = Vector3.MoveTowards (baoshi.transform.localPosition, Vector3.zero, Time.deltaTime);
 		}
 	}
 
