@@ -261,10 +261,10 @@ public abstract class EnemyData : MonoBehaviour {
 
         //时间暂停动画暂停
         if (!ParameterManager.isTimeStop) {
-            // Restores normal animation speed after time stop, except while frozen, which keeps
-            // timeScale at 0.
-            if (skeletAnim.timeScale != 1f && debuff_bingdong == null) {
-                skeletAnim.timeScale = 1f;
+            // Restores the animation speed after time stop (half while slowed), except while
+            // frozen, which keeps timeScale at 0.
+            if (skeletAnim.timeScale != jiansuSpeed && debuff_bingdong == null) {
+                skeletAnim.timeScale = jiansuSpeed;
                 iTween.Resume(gameObject);
             }
         }
