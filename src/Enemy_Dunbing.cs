@@ -29,8 +29,8 @@ public class Enemy_Dunbing : EnemyData
 	{
 		base.OnEnable ();
 
-		// This Quaternion is all zeros, not the identity.
-		transform.GetChild (0).rotation = new Quaternion (0, 0, 0, 0);
+		// The identity resets the child's rotation after the last launch.
+		transform.GetChild (0).rotation = Quaternion.identity;
 
 		if(isFirst)
 		{

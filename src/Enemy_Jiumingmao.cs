@@ -32,8 +32,8 @@ public class Enemy_Jiumingmao : EnemyData
 	{
 		base.OnEnable ();
 
-		// A zero quaternion resets the child's rotation from the last spin.
-		transform.GetChild (0).rotation = new Quaternion (0, 0, 0, 0);
+		// The identity resets the child's rotation from the last spin.
+		transform.GetChild (0).rotation = Quaternion.identity;
 
 		if (isFirst) {
 				isFirst = false;

@@ -22,7 +22,7 @@ public class Enemy_Kulou : EnemyData {
     {
         base.OnEnable();
 
-        transform.GetChild(0).rotation = new Quaternion(0, 0, 0, 0);
+        transform.GetChild(0).rotation = Quaternion.identity;
 
         if (isFirst)
         {

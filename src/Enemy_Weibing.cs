@@ -23,8 +23,8 @@ public class Enemy_Weibing : EnemyData
     {
         base.OnEnable();
 
-        // A zero quaternion resets the child's rotation after the last launch.
-        transform.GetChild(0).rotation = new Quaternion(0, 0, 0, 0);
+        // The identity resets the child's rotation after the last launch.
+        transform.GetChild(0).rotation = Quaternion.identity;
 
         if (isFirst)
         {

@@ -15,7 +15,7 @@ public class Teach_Kulou : EnemyData {
     public override void OnEnable()
     {
         base.OnEnable();
-        base.transform.GetChild(0).rotation = new Quaternion(0,0,0,0);
+        base.transform.GetChild(0).rotation = Quaternion.identity;
         if (isFirst)
         {
             isFirst = false;
