@@ -18,14 +18,14 @@ public class Boss_Heiyanlong_huolongguo : WeaknessData
 	public override void Update ()
 	{
 		if (!isDespawn) {
-			// No return follows this, so the x check below still runs in the same frame.
+			// A fruit killed is not also taken as reaching the house in the same frame.
 			if (healthPoint <= 0) {
 				ToDeath ();
 				AchievementController.GetInistance ().SetEnemyOther (4, 0);
 			}
 			// Reaching x < -4 hurts the player and removes the fruit; until then it drifts left at
 			// 0.5 units per second.
-			if (transform.position.x < -4) {
+			else if (transform.position.x < -4) {
 				ParameterManager.SetPlayerHealth (-ParameterManager.enemy_Heiyanlong_HuolongguoPower);
 				AchievementController.noHurt = false;
 				ToDeath ();
