@@ -264,12 +264,19 @@ public class BattleTests
 		Assert.Empty(Host.Errors);
 	}
 
+	/// <summary>The battle's enemy pool with the named enemy's prefab added, as EnemySpawn adds a table's enemy.</summary>
+	static SpawnPool EnemyPoolWith(string name)
+	{
+		SpawnPool pool = PoolManager.Pools["Enemy"];
+		pool.CreatePrefabPool(new PrefabPool(((GameObject)Resources.Load("Prefabs/Enemy/" + name)).transform) { preloadAmount = 0 });
+		return pool;
+	}
+
 	[Fact]
 	public void AnItemAnEnemyDropsComesWhereItFalls()
 	{
 		ToBattle(0, 0);
-		SpawnPool pool = PoolManager.Pools["Enemy"];
-		pool.CreatePrefabPool(new PrefabPool(((GameObject)Resources.Load("Prefabs/Enemy/Enemy_Kulou")).transform) { preloadAmount = 0 });
+		SpawnPool pool = EnemyPoolWith("Enemy_Kulou");
 		// Skeletons walk in from x 5 for one to four seconds and fall; some drop a health potion, a fish or a letter.
 		int drops = 0;
 		for (int i = 0; i < 60 && drops < 3; i++)
@@ -295,8 +302,7 @@ public class BattleTests
 	public void TheChestBirdDropsItsBagAndTurnsAwayWithTheBagStillBehindIt()
 	{
 		ToBattle(0, 0);
-		SpawnPool pool = PoolManager.Pools["Enemy"];
-		pool.CreatePrefabPool(new PrefabPool(((GameObject)Resources.Load("Prefabs/Enemy/Baoxiang_Niao")).transform) { preloadAmount = 0 });
+		SpawnPool pool = EnemyPoolWith("Baoxiang_Niao");
 		new EnemySpawnOfTime(pool, new Vector3(5, -3.35f, -1), "Baoxiang_Niao", 0, 1).SpwanEnemy("Baoxiang_Niao");
 		Transform bird = ParameterManager.enemyArray.Last().transform, bag = bird.Find("Jinbidai(Clone)");
 		Assert.True(bag.position.z > bird.position.z);
@@ -377,7 +383,7 @@ public class BattleTests
 		{
 			// As EnemySpawn adds a table's enemy to its pool and spawns it; the commander's minions come from the bullet pool.
 			SpawnPool from = name == "Enemy_Tujiuxiaodi" ? ParameterManager.bulletPool : pool;
-			if (from == pool) pool.CreatePrefabPool(new PrefabPool(((GameObject)Resources.Load("Prefabs/Enemy/" + name)).transform) { preloadAmount = 0 });
+			if (from == pool) EnemyPoolWith(name);
 			Vector3 at = new Vector3(name == "Enemy_Laoshujing" ? -10 : 5, -3.35f, -1);
 			new EnemySpawnOfTime(from, at, name, 0, 1).SpwanEnemy(name);
 			Play.Do("wait 0.5");
