@@ -39,7 +39,7 @@ public class GameInfoManager
     /// Level index runs 0..2 and stage index 0..11, the same bounds as the loops below. Any index
     /// outside that range throws IndexOutOfRangeException.
     /// </summary>
-    StageInfo[,] StageMap = new StageInfo[3, 12];
+    StageInfo[,] StageMap = new StageInfo[ParameterManager.LevelCount, ParameterManager.StageCount];
 
     public GameInfoManager()
     {
@@ -108,9 +108,9 @@ public class GameInfoManager
     /// </summary>
     public StageInfo[,] GetAllStageInfo()
     {
-        for (i = 0; i < 3; i++)
+        for (i = 0; i < ParameterManager.LevelCount; i++)
         {
-            for (j = 0; j < 12; j++)
+            for (j = 0; j < ParameterManager.StageCount; j++)
             {
                 MakeKey(i, j, ref keyScore, ref keyHit, ref keyStar);
                 StageMap[i, j].MaxScore = JsonManager.GetInt(keyScore);
@@ -128,9 +128,9 @@ public class GameInfoManager
     public int GetAllScoreInfo()
     {
         int allScore = 0;
-        for (i = 0; i < 3; i++)
+        for (i = 0; i < ParameterManager.LevelCount; i++)
         {
-            for (j = 0; j < 12; j++)
+            for (j = 0; j < ParameterManager.StageCount; j++)
             {
                 allScore += StageMap[i, j].MaxScore;
             }
@@ -188,7 +188,7 @@ public class GameInfoManager
         string keyrole = null;
         // Role indices 9 and above are ignored. Only indices 0..8 have keys that GetRoleInfo and
         // SetDefault use.
-        if (role >= 9)
+        if (role >= ParameterManager.RoleCount)
         {
             return;
         }
@@ -202,7 +202,7 @@ public class GameInfoManager
     {
         int i;
         string keyrole = null;
-        for (i = 0; i < 9; i++)
+        for (i = 0; i < ParameterManager.RoleCount; i++)
         {
             MakeRoleKey(string.Empty, i, ref keyrole);
             role[i] = JsonManager.GetInt(keyrole, 0);
@@ -211,7 +211,7 @@ public class GameInfoManager
     public void SetRoleUnlcokInfo(int roleUnLock)
     {
         string keyroleUnLock = null;
-        if (roleUnLock >= 9)
+        if (roleUnLock >= ParameterManager.RoleCount)
         {
             return;
         }
@@ -226,7 +226,7 @@ public class GameInfoManager
     {
         int i;
         string keyroleUnLock = null;
-        for (i = 0; i < 9; i++)
+        for (i = 0; i < ParameterManager.RoleCount; i++)
         {
             MakeRoleKey("UnLock", i, ref keyroleUnLock);
             roleUnLock[i] = JsonManager.GetInt(keyroleUnLock, 0);
@@ -251,7 +251,7 @@ public class GameInfoManager
     public void SetHouseUnlcokInfo(int house)
     {
         string keyhouse = null;
-        if (house >= 3)
+        if (house >= ParameterManager.HouseCount)
         {
             return;
         }
@@ -265,7 +265,7 @@ public class GameInfoManager
     {
         int i;
         string keyhouse = null;
-        for (i = 0; i < 3; i++)
+        for (i = 0; i < ParameterManager.HouseCount; i++)
         {
             MakeHouseKey(i, ref keyhouse);
             house[i] = JsonManager.GetInt(keyhouse);
@@ -275,7 +275,7 @@ public class GameInfoManager
     public void SetSuperComboInfo(int superCombo)
     {
         string keySuperCombo = null;
-        if (superCombo >= 3)
+        if (superCombo >= ParameterManager.SuperComboCount)
         {
             return;
         }
@@ -289,7 +289,7 @@ public class GameInfoManager
     {
         int i;
         string keySuperCombo = null;
-        for (i = 0; i < 3; i++)
+        for (i = 0; i < ParameterManager.SuperComboCount; i++)
         {
             MakeSuperComboKey(i, ref keySuperCombo);
             superCombo[i] = JsonManager.GetInt(keySuperCombo);
@@ -299,7 +299,7 @@ public class GameInfoManager
     public void SetPetInfo(int pet)
     {
         string keypet = null;
-        if (pet >= 2)
+        if (pet >= ParameterManager.PetCount)
         {
             return;
         }
@@ -313,7 +313,7 @@ public class GameInfoManager
     {
         int i;
         string keypet = null;
-        for (i = 0; i < 2; i++)
+        for (i = 0; i < ParameterManager.PetCount; i++)
         {
             MakePet(i, ref keypet);
             pet[i] = JsonManager.GetInt(keypet, 0);
@@ -329,7 +329,7 @@ public class GameInfoManager
     {
         string keyenemy = null;    
         MakeEnemyKey(enemy, ref keyenemy);
-        if (enemy >= 30)
+        if (enemy >= ParameterManager.EnemyCount)
         {
             return;
         }
@@ -342,7 +342,7 @@ public class GameInfoManager
     {
         int i;
         string keyenemy = null;
-        for (i = 0; i < 30; i++)
+        for (i = 0; i < ParameterManager.EnemyCount; i++)
         {
             MakeEnemyKey(i, ref keyenemy);
             enemy[i] = JsonManager.GetInt(keyenemy);
@@ -385,7 +385,7 @@ public class GameInfoManager
     /// </summary>
     public void GetItemNumInfo(params int[] item)
     {
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < ParameterManager.itemCount; i++)
         {
             item[i] = JsonManager.GetInt("item" + i.ToString());
         }
@@ -528,9 +528,9 @@ public class GameInfoManager
         int i, j;
         string keyrole = null;
 
-        for (i = 0; i < 3; i++)
+        for (i = 0; i < ParameterManager.LevelCount; i++)
         {
-            for (j = 0; j < 12; j++)
+            for (j = 0; j < ParameterManager.StageCount; j++)
             {
                 StageMap[i, j].MaxScore = 0;
                 StageMap[i, j].MaxHit = 0;
@@ -548,7 +548,7 @@ public class GameInfoManager
         JsonManager.SetInt(keyrole, 1);
             MakeRoleKey("UnLock", 0, ref keyrole);
             JsonManager.SetInt(keyrole, 0);
-        for (i = 1; i < 9; i++)
+        for (i = 1; i < ParameterManager.RoleCount; i++)
         {
             MakeRoleKey(string.Empty, i, ref keyrole);
             JsonManager.SetInt(keyrole, 0);
@@ -557,7 +557,7 @@ public class GameInfoManager
         }
 
         // Clears mode flags for modes 1 and 2 across heroes 0..8, the same role range as above.
-        for (i = 0; i < 9; i++)
+        for (i = 0; i < ParameterManager.RoleCount; i++)
         {
             MakeModeKey(1, i, ref keyrole);
             JsonManager.SetInt(keyrole, 0);
@@ -568,26 +568,26 @@ public class GameInfoManager
         // House 0 starts unlocked and the other two start locked.
         MakeHouseKey(0, ref keyrole);
         JsonManager.SetInt(keyrole, 1);
-            for (i = 1; i < 3; i++)
+            for (i = 1; i < ParameterManager.HouseCount; i++)
             {
                 MakeHouseKey(i, ref keyrole);
                 JsonManager.SetInt(keyrole, 0);
             }
 
-        for (i = 0; i < 3; i++)
+        for (i = 0; i < ParameterManager.SuperComboCount; i++)
         {
             MakeSuperComboKey(i, ref keyrole);
             JsonManager.SetInt(keyrole, 0);
         }
 
-        for (i=0; i < 2; i++)
+        for (i=0; i < ParameterManager.PetCount; i++)
         {
             MakePet(i, ref keyrole);
             JsonManager.SetInt(keyrole, 0);
         }
 
 
-            for (i = 0; i < 30; i++)
+            for (i = 0; i < ParameterManager.EnemyCount; i++)
             {
                 MakeEnemyKey(i, ref keyrole);
                 JsonManager.SetInt(keyrole, 0);
@@ -605,12 +605,12 @@ public class GameInfoManager
         SetHouseSelectInfo(0);
         SetPetSelectInfo(-1);
 
-            for (i = 0; i < 5; i++)
+            for (i = 0; i < ParameterManager.itemCount; i++)
             {
                 SetItemNumInfo(i, 0);
             }
             SetSuperComboSelectInfo(0);
-            for (i = 0; i < 30; i++)
+            for (i = 0; i < ParameterManager.EnemyCount; i++)
             {
                 SetEnemyUnlcokInfo(i, 0);
             }
@@ -668,10 +668,10 @@ public class GameInfoManager
         if (unlock)
         {
             StageUnlocked++;
-            if (StageUnlocked >= 12)
+            if (StageUnlocked >= ParameterManager.StageCount)
             {
                 LevelUnlocked++;
-                if (LevelUnlocked >= 3)
+                if (LevelUnlocked >= ParameterManager.LevelCount)
                 {
                     LevelUnlocked = levelMemory;
                     StageUnlocked = stageMemory;
