@@ -235,16 +235,16 @@ public class GameInfoManager
 
     public void SetModeInfo(int mode, int state, int heroID)
     {
-        string keyroleUnLock = null;
-        MakeModeKey(mode, heroID, ref keyroleUnLock);
-        JsonManager.SetInt(keyroleUnLock, state);
+        string keymode = null;
+        MakeModeKey(mode, heroID, ref keymode);
+        JsonManager.SetInt(keymode, state);
     }
     public bool GetModeInfo(int mode, int heroID)
     {
-        string keyroleUnLock = null;
-        MakeModeKey(mode, heroID, ref keyroleUnLock);
+        string keymode = null;
+        MakeModeKey(mode, heroID, ref keymode);
         // Convert.ToBoolean treats any nonzero stored state as true.
-        bool state = System.Convert.ToBoolean(JsonManager.GetInt(keyroleUnLock, 0));
+        bool state = System.Convert.ToBoolean(JsonManager.GetInt(keymode, 0));
         return state;
     }
 
@@ -526,7 +526,7 @@ public class GameInfoManager
     public void SetDefault()
     {
         int i, j;
-        string keyrole = null;
+        string key = null;
 
         for (i = 0; i < ParameterManager.LevelCount; i++)
         {
@@ -544,53 +544,53 @@ public class GameInfoManager
         SetHelperMangaInfo(0, 0);
 
         // Role 0 is the only role owned at the start. No role is marked as unlocked.
-        MakeRoleKey(string.Empty, 0, ref keyrole);
-        JsonManager.SetInt(keyrole, 1);
-            MakeRoleKey("UnLock", 0, ref keyrole);
-            JsonManager.SetInt(keyrole, 0);
+        MakeRoleKey(string.Empty, 0, ref key);
+        JsonManager.SetInt(key, 1);
+            MakeRoleKey("UnLock", 0, ref key);
+            JsonManager.SetInt(key, 0);
         for (i = 1; i < ParameterManager.RoleCount; i++)
         {
-            MakeRoleKey(string.Empty, i, ref keyrole);
-            JsonManager.SetInt(keyrole, 0);
-                MakeRoleKey("UnLock", i, ref keyrole);
-                JsonManager.SetInt(keyrole, 0);
+            MakeRoleKey(string.Empty, i, ref key);
+            JsonManager.SetInt(key, 0);
+                MakeRoleKey("UnLock", i, ref key);
+                JsonManager.SetInt(key, 0);
         }
 
         // Clears mode flags for modes 1 and 2 across heroes 0..8, the same role range as above.
         for (i = 0; i < ParameterManager.RoleCount; i++)
         {
-            MakeModeKey(1, i, ref keyrole);
-            JsonManager.SetInt(keyrole, 0);
-            MakeModeKey(2, i, ref keyrole);
-            JsonManager.SetInt(keyrole, 0);
+            MakeModeKey(1, i, ref key);
+            JsonManager.SetInt(key, 0);
+            MakeModeKey(2, i, ref key);
+            JsonManager.SetInt(key, 0);
         }
 
         // House 0 starts unlocked and the other two start locked.
-        MakeHouseKey(0, ref keyrole);
-        JsonManager.SetInt(keyrole, 1);
+        MakeHouseKey(0, ref key);
+        JsonManager.SetInt(key, 1);
             for (i = 1; i < ParameterManager.HouseCount; i++)
             {
-                MakeHouseKey(i, ref keyrole);
-                JsonManager.SetInt(keyrole, 0);
+                MakeHouseKey(i, ref key);
+                JsonManager.SetInt(key, 0);
             }
 
         for (i = 0; i < ParameterManager.SuperComboCount; i++)
         {
-            MakeSuperComboKey(i, ref keyrole);
-            JsonManager.SetInt(keyrole, 0);
+            MakeSuperComboKey(i, ref key);
+            JsonManager.SetInt(key, 0);
         }
 
         for (i=0; i < ParameterManager.PetCount; i++)
         {
-            MakePet(i, ref keyrole);
-            JsonManager.SetInt(keyrole, 0);
+            MakePet(i, ref key);
+            JsonManager.SetInt(key, 0);
         }
 
 
             for (i = 0; i < ParameterManager.EnemyCount; i++)
             {
-                MakeEnemyKey(i, ref keyrole);
-                JsonManager.SetInt(keyrole, 0);
+                MakeEnemyKey(i, ref key);
+                JsonManager.SetInt(key, 0);
             }
         
         LevelUnlocked = 0;
@@ -714,25 +714,25 @@ public class GameInfoManager
     {
         keyrole = "_Role" + unlock + role.ToString();
     }
-    private void MakeModeKey(int mode, int heroID, ref string keyrole)
+    private void MakeModeKey(int mode, int heroID, ref string keymode)
     {
         // Mode and hero id are joined directly. Example: mode 1, hero 2 gives "_Mode12".
-        keyrole = "_Mode" + mode.ToString() + heroID.ToString();
+        keymode = "_Mode" + mode.ToString() + heroID.ToString();
     }
-    private void MakeHouseKey(int house, ref string keyrole)
+    private void MakeHouseKey(int house, ref string keyhouse)
     {
-        keyrole = "_House" + house;
+        keyhouse = "_House" + house;
     }
-    private void MakeSuperComboKey(int superCombo, ref string keyrole)
+    private void MakeSuperComboKey(int superCombo, ref string keySuperCombo)
     {
-        keyrole = "_SuperCombo" + superCombo;
+        keySuperCombo = "_SuperCombo" + superCombo;
     }
-    private void MakePet(int pet, ref string keyrole)
+    private void MakePet(int pet, ref string keypet)
     {
-        keyrole = "_Pet" + pet;
+        keypet = "_Pet" + pet;
     }
-    private void MakeEnemyKey(int enemy, ref string keyrole)
+    private void MakeEnemyKey(int enemy, ref string keyenemy)
     {
-        keyrole = "_Enemy" + enemy;
+        keyenemy = "_Enemy" + enemy;
     }
 }
