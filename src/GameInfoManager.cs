@@ -144,8 +144,7 @@ public class GameInfoManager
     }
     public int GetLevelHighScore()
     {
-        int s = JsonManager.GetInt("LevelHighScore");
-        return s;
+        return JsonManager.GetInt("LevelHighScore");
     }
     public void SetEndlessHighScore(int s)
     {
@@ -153,8 +152,7 @@ public class GameInfoManager
     }
     public int GetEndlessHighScore()
     {
-        int s = JsonManager.GetInt("EndlessHighScore");
-        return s;
+        return JsonManager.GetInt("EndlessHighScore");
     }
     public int GetScoreStarInfo(int level, int stage)
     {
@@ -166,8 +164,7 @@ public class GameInfoManager
     }
     public string GetPlayerName()
     {
-        string n = JsonManager.GetString("PlayerName");
-        return n;
+        return JsonManager.GetString("PlayerName");
     }
     public void SetHelperMangaInfo(int helper, int manga)
     {
@@ -244,8 +241,7 @@ public class GameInfoManager
         string keymode = null;
         MakeModeKey(mode, heroID, ref keymode);
         // Convert.ToBoolean treats any nonzero stored state as true.
-        bool state = System.Convert.ToBoolean(JsonManager.GetInt(keymode, 0));
-        return state;
+        return System.Convert.ToBoolean(JsonManager.GetInt(keymode, 0));
     }
 
     public void SetHouseUnlcokInfo(int house)
@@ -397,8 +393,7 @@ public class GameInfoManager
     public void GetItemSelectInfo(int id, ref string itemType)
     {
         // The incoming itemType acts as the fallback when no selection is stored for this id.
-        string i = JsonManager.GetString("itemType" + id, itemType);
-        itemType = i;
+        itemType = JsonManager.GetString("itemType" + id, itemType);
     }
     public void SetSuperComboSelectInfo(int superComboType)
     {
@@ -406,8 +401,7 @@ public class GameInfoManager
     }
     public int GetSuperComboSelectInfo()
     {
-        int i = JsonManager.GetInt("superComboType");
-        return i;
+        return JsonManager.GetInt("superComboType");
     }
     public void SetPetSelectInfo(int petID)
     {
