@@ -701,7 +701,7 @@ public class ParameterManager
 	public static void SetEnemyInfo(int num) {
 		// Writes only the first unlock of an enemy, and only while HelperManager.state is
 		// non-zero, so repeated kills do not touch the save.
-		if(num < EnemyCount && (int)HelperManager.state != 0 && enemyUnlocked[num] != 1) {
+		if(num < EnemyCount && HelperManager.state != HelperManager.HelpState.NewPlayer && enemyUnlocked[num] != 1) {
 			GameInfoManager.GetInstance().SetEnemyUnlcokInfo(num, 1);
 			enemyUnlocked[num] = 1;
 		}
