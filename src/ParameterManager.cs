@@ -1152,8 +1152,7 @@ public class ParameterManager
 		float factor = UnityEngine.Random.Range(0.9f, 1.1f);
 		// The random factor lies in 0.9 to 1.1. The product is truncated before the integer item
 		// and skill factors multiply it. Example: 180 × 1.05 = 189, then × 1 × 1.
-		int result = (int)(before * factor) * itemPowerFactor * skillPowerFactor;
-		return result;
+		return (int)(before * factor) * itemPowerFactor * skillPowerFactor;
 	}
 
 	/// <summary>
