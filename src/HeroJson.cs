@@ -87,7 +87,7 @@ public class HeroJson  {
     /// </summary>
     public Dictionary<int, HeroJson> getHeroJson(string json)
     {
-	    Dictionary<int,HeroJson> enemydatas = new Dictionary<int, HeroJson>();
+	    Dictionary<int,HeroJson> heroes = new Dictionary<int, HeroJson>();
 
 		JsonData packageList = JsonMapper.ToObject (json);
         JsonData rd = packageList["herojson"];
@@ -120,8 +120,8 @@ public class HeroJson  {
 			data.skillExplain = rd[i]["SkillEexplain"].ToString();
 			// rmb is filled from the "Ring" key.
 			data.rmb = int.Parse (rd [i] ["Ring"].ToString ());
-    		enemydatas.Add(data.heroID, data);
+    		heroes.Add(data.heroID, data);
         }
-        return enemydatas;
+        return heroes;
     }
 }

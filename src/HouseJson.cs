@@ -50,7 +50,7 @@ public class HouseJson {
 	/// </summary>
 	public Dictionary<int, HouseJson> getHeroJson(string json)
 	{
-		Dictionary<int,HouseJson> enemydatas = new Dictionary<int, HouseJson>();
+		Dictionary<int,HouseJson> houses = new Dictionary<int, HouseJson>();
 		
 		JsonData packageList = JsonMapper.ToObject (json);
 		JsonData rd = packageList["housejson"];
@@ -74,8 +74,8 @@ public class HouseJson {
 			{
 				data.housePassiveSkillsUp = float.Parse (rd [i] ["PassiveSkillsUp"].ToString ());
 			}
-			enemydatas.Add(data.houseID, data);
+			houses.Add(data.houseID, data);
 		}
-		return enemydatas;
+		return houses;
 	}
 }

@@ -39,7 +39,7 @@ public class ItemJson {
 	/// </summary>
 	public Dictionary<int, ItemJson> getEnemyJson(string json)
 	{
-		Dictionary<int,ItemJson> enemydatas = new Dictionary<int, ItemJson>();
+		Dictionary<int,ItemJson> items = new Dictionary<int, ItemJson>();
 		
 		JsonData packageList = JsonMapper.ToObject (json);
 		JsonData rd = packageList["propjson"];
@@ -54,8 +54,8 @@ public class ItemJson {
 			data.duration = int.Parse(rd[i]["Duration"].ToString());
 			data.cdTime = int.Parse(rd[i]["CoolDown"].ToString());
 
-			enemydatas.Add(data.itemID, data);
+			items.Add(data.itemID, data);
 		}
-		return enemydatas;
+		return items;
 	}
 }
