@@ -35,11 +35,11 @@ public class HouseJson {
 	public Dictionary<int, HouseJson>  Load(){
         if (ParameterManager.language == GameInfo.Language.English)
         {
-            this.housedatas = getHeroJson(Resources.Load<TextAsset>("Json/HouseJson_ENG").ToString());
+            this.housedatas = getHouseJson(Resources.Load<TextAsset>("Json/HouseJson_ENG").ToString());
         }
         else
         {
-            this.housedatas = getHeroJson(Resources.Load<TextAsset>("Json/HouseJson").ToString());
+            this.housedatas = getHouseJson(Resources.Load<TextAsset>("Json/HouseJson").ToString());
         }
         return housedatas;
 	}
@@ -48,7 +48,7 @@ public class HouseJson {
 	/// Reads the "housejson" array. Each row must carry every key, and a repeated ID makes Add
 	/// throw.
 	/// </summary>
-	public Dictionary<int, HouseJson> getHeroJson(string json)
+	public Dictionary<int, HouseJson> getHouseJson(string json)
 	{
 		Dictionary<int,HouseJson> houses = new Dictionary<int, HouseJson>();
 		

@@ -24,11 +24,11 @@ public class ItemJson {
 	public Dictionary<int, ItemJson>  Load(){
         if (ParameterManager.language == GameInfo.Language.English)
         {
-            this.itemdatas = getEnemyJson(Resources.Load<TextAsset>("Json/ItemJson_ENG").ToString());
+            this.itemdatas = getItemJson(Resources.Load<TextAsset>("Json/ItemJson_ENG").ToString());
         }
         else
         {
-            this.itemdatas = getEnemyJson(Resources.Load<TextAsset>("Json/ItemJson").ToString());
+            this.itemdatas = getItemJson(Resources.Load<TextAsset>("Json/ItemJson").ToString());
         }
         return itemdatas;
 	}
@@ -37,7 +37,7 @@ public class ItemJson {
 	/// Reads the "propjson" array. itemExplain comes from "Profile" and cdTime from "CoolDown". A
 	/// repeated ID makes Add throw.
 	/// </summary>
-	public Dictionary<int, ItemJson> getEnemyJson(string json)
+	public Dictionary<int, ItemJson> getItemJson(string json)
 	{
 		Dictionary<int,ItemJson> items = new Dictionary<int, ItemJson>();
 		

@@ -36,10 +36,10 @@ public class SuperComboJson {
 
 		// Any language other than English reads the default file.
 		if (ParameterManager.language == GameInfo.Language.English) {
-			scdatas=getEnemyJson(Resources.Load<TextAsset>("Json/SuperComboJson_ENG").ToString());
+			scdatas=getSuperComboJson(Resources.Load<TextAsset>("Json/SuperComboJson_ENG").ToString());
 
 		} else {
-			scdatas=getEnemyJson(Resources.Load<TextAsset>("Json/SuperComboJson").ToString());
+			scdatas=getSuperComboJson(Resources.Load<TextAsset>("Json/SuperComboJson").ToString());
 		}
 		return scdatas;
 	}
@@ -48,7 +48,7 @@ public class SuperComboJson {
 	/// Each entry under "Ultimatejson" needs ID, Name, Name_CN, Profile, Cost, Power and CoolDown.
 	/// A non-numeric value makes int.Parse throw, and a repeated ID makes Add throw.
 	/// </summary>
-	public Dictionary<int,SuperComboJson> getEnemyJson (string json){
+	public Dictionary<int,SuperComboJson> getSuperComboJson (string json){
 		Dictionary<int,SuperComboJson> list=new Dictionary<int, SuperComboJson>();
 		JsonData Jason = JsonMapper.ToObject (json);
 		JsonData aData = Jason ["Ultimatejson"];
