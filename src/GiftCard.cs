@@ -39,14 +39,13 @@ public class GiftCard  {
 		}
 		
 		isLoad =true;
-		string url = s;
 		overTime = 0;
 
 		FloatingWindowManager.GetInistance ().OpenWwwLoad ();
 		
 		WWWForm form = new WWWForm ();
 		form.AddField ("username", ParameterManager.userName);
-		form.AddField ("giftId", url);
+		form.AddField ("giftId", s);
 		
 		WWW www = new WWW (ParameterManager.url + "giftcard/giftid", form);
 		
