@@ -139,13 +139,13 @@ public class GiftCard  {
 			break;
 		case "LB02":
 			ParameterManager.SetGold(10000);
-			for(int i=0;i<5;i++)
+			for(int i=0;i<ParameterManager.itemCount;i++)
 			{
 				ParameterManager.itemdatas[i].Add(1);
 			}
 			break;
 		case "LB03":
-			for(int i=0;i<5;i++)
+			for(int i=0;i<ParameterManager.itemCount;i++)
 			{
 				ParameterManager.itemdatas[i].Add(1);
 			}
@@ -162,7 +162,7 @@ public class GiftCard  {
 			break;
 		case "LB06":
 			ParameterManager.SetGold(10000);
-			for(int i=0;i<5;i++)
+			for(int i=0;i<ParameterManager.itemCount;i++)
 			{
 				ParameterManager.itemdatas[i].Add(5);
 			}
