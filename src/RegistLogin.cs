@@ -896,11 +896,11 @@ public class RegistLogin
 	}
 	
 	//错误弹出对话框
-	private void SpawnWarnning(string sss,bool bbb)
+	private void SpawnWarnning(string message,bool isShow)
 	{
-		if(bbb)
+		if(isShow)
 		{
-			FloatingWindowManager.GetInistance().SpawnWarnning(sss);
+			FloatingWindowManager.GetInistance().SpawnWarnning(message);
 		}
 	}
 }
