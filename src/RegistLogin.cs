@@ -558,8 +558,7 @@ public class RegistLogin
 				listStar.Add(stageMap[i,j].MaxStar);
 			}
 		}
-		string s=ArrayEncode(listScore)+","+ArrayEncode(listHit)+","+ArrayEncode(listStar);
-		return s;
+		return ArrayEncode(listScore)+","+ArrayEncode(listHit)+","+ArrayEncode(listStar);
 	}
 	
 	//hero实例等级序列化
@@ -624,8 +623,7 @@ public class RegistLogin
 	//int的序列化
 	private string IntEncode(int i)
 	{
-		string s=i.ToString();
-		return s;
+		return i.ToString();
 	}	
 	
 	//解析Json
@@ -724,14 +722,12 @@ public class RegistLogin
 	//string分割函数
 	private string[] Decode(string s)
 	{
-		string[] ss=s.Split(',');
-		return ss;
+		return s.Split(',');
 	}
 	//int解析
 	private int DecodeToInt(string s)
 	{
-		int i=int.Parse(s);
-		return i;
+		return int.Parse(s);
 	}
 		
 	//hero生成
