@@ -549,9 +549,9 @@ public class RegistLogin
 		ArrayList listScore=new ArrayList();
 		ArrayList listHit=new ArrayList();
 		ArrayList listStar=new ArrayList();
-		for(i=0;i<3;i++)
+		for(i=0;i<ParameterManager.LevelCount;i++)
 		{
-			for(int j=0;j<12;j++)
+			for(int j=0;j<ParameterManager.StageCount;j++)
 			{
 				listScore.Add(stageMap[i,j].MaxScore);
 				listHit.Add(stageMap[i,j].MaxHit);
@@ -703,7 +703,7 @@ public class RegistLogin
 				else
 				{
 					string str="0";
-					for(int i=1;i<2;i++)
+					for(int i=1;i<ParameterManager.PetCount;i++)
 					{
 						str+=",0";
 					}
@@ -861,12 +861,12 @@ public class RegistLogin
 		int l=stageMap.Length;
 		Debug.Log(ss.Length);
 		GameInfoManager.GetInstance().SetStageInfo(ParameterManager.levelUnlocked,ParameterManager.stageUnlocked);
-		for(i=0;i<3;i++)
+		for(i=0;i<ParameterManager.LevelCount;i++)
 		{
 			int index;
-			for(int j=0;j<12;j++)
+			for(int j=0;j<ParameterManager.StageCount;j++)
 			{
-				index=i*12+j;
+				index=i*ParameterManager.StageCount+j;
 				GameInfoManager.GetInstance().SetStageInfo(i,j,int.Parse(ss[index]),int.Parse(ss[index+l]) ,int.Parse(ss[index+l*2]),false);
 			}
 		}
