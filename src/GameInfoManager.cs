@@ -447,8 +447,7 @@ public class GameInfoManager
     }
     public int GetHeroModeInfo(string key)
     {
-        heroLV = JsonManager.GetInt(key + "Mode", 1);
-        return heroLV;
+        return JsonManager.GetInt(key + "Mode", 1);
     }
     public void SetGuardStoneInfo(int state)
     {
