@@ -187,18 +187,18 @@ public class AchievementSystem {
 	/// "&lt;str&gt;Get&lt;i&gt;". For Condition 50, a value of 50 unlocks and 49 does not.
 	/// </summary>
 	public static void ScoreValue(string str, ScoreSheet[] sheet, int[] value, int[] get){
-		string jsCount = string.Empty;
+		string key = string.Empty;
 		for(int i = 0; i < sheet.Length; i++){
-			makeValueKey(str, i, ref jsCount);
-			int a = value[i];
-			JsonManager.SetInt(jsCount, a);
-			if(a >= sheet[i].Condition && get[i] == 0){
+			makeValueKey(str, i, ref key);
+			int progress = value[i];
+			JsonManager.SetInt(key, progress);
+			if(progress >= sheet[i].Condition && get[i] == 0){
 				FloatingWindowManager.GetInistance().SpawnAccomplish(sheet[i].Name, sheet[i].Text);
 				newAchievement = 1;
 				UnityEngine.Debug.Log(sheet[i].Name);
 				get[i] = 1;
-				makeGetKey(str, i, ref jsCount);
-				JsonManager.SetInt(jsCount, get[i]);
+				makeGetKey(str, i, ref key);
+				JsonManager.SetInt(key, get[i]);
 				JsonManager.SetInt("newAchievement", 1);
 			}
 		}
@@ -208,12 +208,12 @@ public class AchievementSystem {
 	/// Saves values and flags as they stand, without checking conditions or unlocking anything.
 	/// </summary>
 	public static void ScoreValue(string str, int[] value, int[] get){
-		string jsCount = string.Empty;
+		string key = string.Empty;
 		for(int i = 0; i < value.Length; i++){
-			makeValueKey(str, i, ref jsCount);
-			JsonManager.SetInt(jsCount, value[i]);
-			makeGetKey(str, i, ref jsCount);
-			JsonManager.SetInt(jsCount, get[i]);
+			makeValueKey(str, i, ref key);
+			JsonManager.SetInt(key, value[i]);
+			makeGetKey(str, i, ref key);
+			JsonManager.SetInt(key, get[i]);
 		}
 	}
 	
@@ -221,20 +221,20 @@ public class AchievementSystem {
 	/// Writes only the unlocked flags; values are left as saved.
 	/// </summary>
 	public static void SaveGetValue(){
-		string jsCount = string.Empty;
+		string key = string.Empty;
 		for(int i = 0; i < levelScoreSheet.Length; i++){
-			makeGetKey("Level", i, ref jsCount);
-			JsonManager.SetInt(jsCount, levelGet[i]);
+			makeGetKey("Level", i, ref key);
+			JsonManager.SetInt(key, levelGet[i]);
 		}
 		
 		for(int i = 0; i < heroScoreSheet.Length; i++){
-			makeGetKey("Hero", i, ref jsCount);
-			JsonManager.SetInt(jsCount, heroGet[i]);
+			makeGetKey("Hero", i, ref key);
+			JsonManager.SetInt(key, heroGet[i]);
 		}
 		
 		for(int i = 0; i < enemyScoreSheet.Length; i++){
-			makeGetKey("Enemy", i, ref jsCount);
-			JsonManager.SetInt(jsCount, enemyGet[i]);
+			makeGetKey("Enemy", i, ref key);
+			JsonManager.SetInt(key, enemyGet[i]);
 		}
 	}
 	
@@ -243,32 +243,32 @@ public class AchievementSystem {
 	/// filled from the stored keys.
 	/// </summary>
 	public static void loadValue(){
-		string jsCount = string.Empty;
+		string key = string.Empty;
 		if(!isSaved()){
 			 setDefault();
 		}else{
 			for(int i = 0; i < levelScoreSheet.Length; i++){
-				makeValueKey("Level", i, ref jsCount);
-				levelValue[i] = JsonManager.GetInt(jsCount);
+				makeValueKey("Level", i, ref key);
+				levelValue[i] = JsonManager.GetInt(key);
 				
-				makeGetKey("Level", i, ref jsCount);
-				levelGet[i] = JsonManager.GetInt(jsCount);
+				makeGetKey("Level", i, ref key);
+				levelGet[i] = JsonManager.GetInt(key);
 			}
 			
 			for(int i = 0; i < heroScoreSheet.Length; i++){
-				makeValueKey("Hero", i, ref jsCount);
-				heroValue[i] = JsonManager.GetInt(jsCount);
+				makeValueKey("Hero", i, ref key);
+				heroValue[i] = JsonManager.GetInt(key);
 
-				makeGetKey("Hero", i, ref jsCount);
-				heroGet[i] = JsonManager.GetInt(jsCount);
+				makeGetKey("Hero", i, ref key);
+				heroGet[i] = JsonManager.GetInt(key);
 			}
 			
 			for(int i = 0; i < enemyScoreSheet.Length; i++){
-				makeValueKey("Enemy", i, ref jsCount);
-				enemyValue[i] = JsonManager.GetInt(jsCount);
+				makeValueKey("Enemy", i, ref key);
+				enemyValue[i] = JsonManager.GetInt(key);
 
-				makeGetKey("Enemy", i, ref jsCount);
-				enemyGet[i] = JsonManager.GetInt(jsCount);
+				makeGetKey("Enemy", i, ref key);
+				enemyGet[i] = JsonManager.GetInt(key);
 			}
 			newAchievement = JsonManager.GetInt("newAchievement");
 		}
@@ -332,10 +332,10 @@ public class AchievementSystem {
 	/// <summary>
 	/// Example: ("Hero", 3) gives "HeroScore3"; makeGetKey gives "HeroGet3".
 	/// </summary>
-	static void makeValueKey(string name, int score, ref string keyScore){
-		keyScore = name + "Score" + score.ToString();
+	static void makeValueKey(string name, int index, ref string key){
+		key = name + "Score" + index.ToString();
 	}
-	static void makeGetKey(string name, int score, ref string keyScore){
-		keyScore = name + "Get" + score.ToString();
+	static void makeGetKey(string name, int index, ref string key){
+		key = name + "Get" + index.ToString();
 	}
 }
