@@ -28,7 +28,7 @@ public class ButtonController  {
 	/// Maps hero name to its index in ParameterManager.heroAttribute; each name must match the one
 	/// listed in the switch in CDTime.
 	/// </summary>
-	static Dictionary<string, int> dx = new Dictionary<string, int>()
+	static Dictionary<string, int> heroIndex = new Dictionary<string, int>()
 	{
 	    {"Huoqiangshou", 0},
 		{"Lianjinshi", 1},
@@ -156,31 +156,31 @@ public class ButtonController  {
 		switch (_Str)
 		{
 			case HUOQIANGSHOU:
-				cd.time = ParameterManager.heroAttribute[dx[_Str]].cdTime;
+				cd.time = ParameterManager.heroAttribute[heroIndex[_Str]].cdTime;
 				break;
 			case LIANJINSHI:
-				cd.time = ParameterManager.heroAttribute[dx[_Str]].cdTime;
+				cd.time = ParameterManager.heroAttribute[heroIndex[_Str]].cdTime;
 				break;
 			case MONV:
-				cd.time = ParameterManager.heroAttribute[dx[_Str]].cdTime;
+				cd.time = ParameterManager.heroAttribute[heroIndex[_Str]].cdTime;
 				break;
 			case JINGLING:
-				cd.time = ParameterManager.heroAttribute[dx[_Str]].cdTime;
+				cd.time = ParameterManager.heroAttribute[heroIndex[_Str]].cdTime;
 				break;
 			case RENOUGONGZHU:
-				cd.time = ParameterManager.heroAttribute[dx[_Str]].cdTime;
+				cd.time = ParameterManager.heroAttribute[heroIndex[_Str]].cdTime;
 				break;
 			case SHIMOZHAOHUANSHI:
-				cd.time = ParameterManager.heroAttribute[dx[_Str]].cdTime;
+				cd.time = ParameterManager.heroAttribute[heroIndex[_Str]].cdTime;
 				break;
 			case GEJI:
-				cd.time = ParameterManager.heroAttribute[dx[_Str]].cdTime;
+				cd.time = ParameterManager.heroAttribute[heroIndex[_Str]].cdTime;
 				break;
 			case MAONIANG:
-				cd.time = ParameterManager.heroAttribute[dx[_Str]].cdTime;
+				cd.time = ParameterManager.heroAttribute[heroIndex[_Str]].cdTime;
 				break;
 			case JISI:
-				cd.time = ParameterManager.heroAttribute[dx[_Str]].cdTime;
+				cd.time = ParameterManager.heroAttribute[heroIndex[_Str]].cdTime;
 				break;
 		}
 	}
