@@ -33,7 +33,7 @@ public class BookController : MonoBehaviour
     public UIButton backButton;
 
     public static int btnId;//标记是否为英雄介绍
-    private GameObject o;//资料图片
+    private GameObject buttonObj;//资料图片
 
     GameObject headImage;//动画
 
@@ -114,13 +114,13 @@ public class BookController : MonoBehaviour
         // or fresh handler, so clicking them changes nothing.
         for (int i = 0; i < 9; i++)
         {
-            o = (GameObject)Instantiate(buttonPrefab);
+            buttonObj = (GameObject)Instantiate(buttonPrefab);
             // Hero buttons go under the first child of the button view and enemy buttons under the
             // second, which keeps the two tabs' lists apart.
-            o.transform.parent = btnView.transform.GetChild(0);
-            o.transform.localScale = Vector3.one;
+            buttonObj.transform.parent = btnView.transform.GetChild(0);
+            buttonObj.transform.localScale = Vector3.one;
 
-            button = o.GetComponent<BookButtonID>();
+            button = buttonObj.GetComponent<BookButtonID>();
 
             if (ParameterManager.roleUnlocked[i] == 1)
             {
@@ -143,11 +143,11 @@ public class BookController : MonoBehaviour
         // hold at least this many entries.
         for (int i = 0; i < 30; i++)
         {
-            o = (GameObject)Instantiate(buttonPrefab);
-            o.transform.parent = btnView.transform.GetChild(1);
-            o.transform.localScale = Vector3.one;
+            buttonObj = (GameObject)Instantiate(buttonPrefab);
+            buttonObj.transform.parent = btnView.transform.GetChild(1);
+            buttonObj.transform.localScale = Vector3.one;
 
-            button = o.GetComponent<BookButtonID>();
+            button = buttonObj.GetComponent<BookButtonID>();
 
             if (ParameterManager.enemyUnlocked[i] == 1)
             {
