@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class HouseUpgrade : MonoBehaviour {
 
-    private GameObject o;
+    private GameObject housePrefab;
     private GameObject house;
     public UILabel houseLevel;//建筑等级
     public UILabel passiveExplain;//被动技能解释
@@ -99,8 +99,8 @@ public class HouseUpgrade : MonoBehaviour {
         }
         else {
             houseLock.SetActive(false);
-            o = Resources.Load("Prefabs/House/"+attribute.houseName+"Upgrade") as GameObject;//加载建筑物
-            house = Instantiate(o, transform.position, Quaternion.identity) as GameObject;//实例化建筑物
+            housePrefab = Resources.Load("Prefabs/House/"+attribute.houseName+"Upgrade") as GameObject;//加载建筑物
+            house = Instantiate(housePrefab, transform.position, Quaternion.identity) as GameObject;//实例化建筑物
         }
     }
 
