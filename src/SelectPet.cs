@@ -10,7 +10,7 @@ public class SelectPet : MonoBehaviour
     public UIGrid petView;
 
     GameObject pet;
-    GameObject o;
+    GameObject petPrefab;
     UIToggle[] petToggle;
     GameObject _PetButton;
     PetSelectButton _Script;
@@ -72,8 +72,8 @@ public class SelectPet : MonoBehaviour
 
             ParameterManager.SetPetSelectInfo(0);
 
-            o = Resources.Load("Prefabs/Pet/GuardPet") as GameObject;
-            pet = Instantiate(o) as GameObject;
+            petPrefab = Resources.Load("Prefabs/Pet/GuardPet") as GameObject;
+            pet = Instantiate(petPrefab) as GameObject;
             
             // The guard pet keeps gold at 1x; the gold pet doubles it.
             ParameterManager.doubleGold = 1;
@@ -88,8 +88,8 @@ public class SelectPet : MonoBehaviour
 
             ParameterManager.SetPetSelectInfo(1);
 
-            o = Resources.Load("Prefabs/Pet/GoldPet") as GameObject;
-            pet = Instantiate(o) as GameObject;
+            petPrefab = Resources.Load("Prefabs/Pet/GoldPet") as GameObject;
+            pet = Instantiate(petPrefab) as GameObject;
             
             ParameterManager.doubleGold = 2;
             ParameterManager.SetGuardStoneState(1);
