@@ -51,14 +51,14 @@ public class SelectPet : MonoBehaviour
         }
     }
 
-    UIToggle NewPetButton(string str, int l)
+    UIToggle NewPetButton(string str, int unlock)
     {
         _PetButton = Instantiate(petButton) as GameObject;
         _PetButton.transform.parent = petView.transform;
         _PetButton.transform.localScale = Vector3.one;
 
         _Script = _PetButton.GetComponent<PetSelectButton>();
-        _Script.SetValue(str, l);
+        _Script.SetValue(str, unlock);
 
         return _Script.toggle;
     }

@@ -41,14 +41,14 @@ public class SelectSuperCombo : MonoBehaviour
         }
     }
 
-    UIToggle NewSuperComboButton(string str, int l)
+    UIToggle NewSuperComboButton(string str, int unlock)
     {
         _SuperComboButton = Instantiate(superComboButton) as GameObject;
         _SuperComboButton.transform.parent = superComboView.transform;
         _SuperComboButton.transform.localScale = Vector3.one;
 
         _Script = _SuperComboButton.GetComponent<SuperComboSelectButton>();
-        _Script.SetValue(str, l);
+        _Script.SetValue(str, unlock);
 
         return _Script.toggle;
     }
