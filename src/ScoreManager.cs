@@ -25,10 +25,10 @@ public class ScoreManager : MonoBehaviour
     {
         public string heroName;
         public string heroScore;
-        public ScoreInfo(string s1, string s2)
+        public ScoreInfo(string name, string score)
         {
-            heroName = s1;
-            heroScore = s2;
+            heroName = name;
+            heroScore = score;
         }
     }
     public delegate bool QueryScore(int i);
@@ -259,19 +259,19 @@ public class ScoreManager : MonoBehaviour
     #endregion
  
     #region  添加到 scoreinfo
-    void AddList(string str, string s, int ms)
+    void AddList(string str, string scoreKey, int myScore)
     {
         JsonData jd = JsonMapper.ToObject(str);
         scoreInfo = new List<ScoreInfo>();
         if (RegistLogin.GetInstance().QueryTourist())
-            scoreInfo.Add(new ScoreInfo("游客", ms.ToString()));
+            scoreInfo.Add(new ScoreInfo("游客", myScore.ToString()));
         else
-            scoreInfo.Add(new ScoreInfo(ParameterManager.playerName, ms.ToString()));
+            scoreInfo.Add(new ScoreInfo(ParameterManager.playerName, myScore.ToString()));
         for (int i = 0; i < jd.Count; i++)
         {
             if (jd[i]["playerName"] != null &&
-                !jd[i][s].ToString().Equals("0"))
-                scoreInfo.Add(new ScoreInfo(jd[i]["playerName"].ToString(), jd[i][s].ToString()));
+                !jd[i][scoreKey].ToString().Equals("0"))
+                scoreInfo.Add(new ScoreInfo(jd[i]["playerName"].ToString(), jd[i][scoreKey].ToString()));
         }
     }
     #endregion
