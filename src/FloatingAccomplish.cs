@@ -36,8 +36,8 @@ public class FloatingAccomplish : MonoBehaviour {
 		}
 	}
 	
-	public void SetText (string text, string text2) {
+	public void SetText (string text, string description) {
 		accomplish.text = text;
-		accomplish2.text = text2;
+		accomplish2.text = description;
 	}
 }

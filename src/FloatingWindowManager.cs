@@ -89,7 +89,7 @@ public class FloatingWindowManager
     }
 
     //生成成就提示
-    public void SpawnAccomplish(string text, string text2)
+    public void SpawnAccomplish(string text, string description)
     {
         _Pos = warningPos;
         // Each achievement prompt stacks 0.4 above the previous one. For example, the third
@@ -101,7 +101,7 @@ public class FloatingWindowManager
         if (trans != null)
         {
             FloatingAccomplish _message = trans.GetComponent<FloatingAccomplish>();
-            _message.SetText(text,text2);
+            _message.SetText(text,description);
         }
     }
 
