@@ -112,7 +112,7 @@ public class BookController : MonoBehaviour
     {
         // Nine hero slots map to ids 10001..10009 and roleUnlocked[0..8]; locked slots get no id
         // or fresh handler, so clicking them changes nothing.
-        for (int i = 0; i < 9; i++)
+        for (int i = 0; i < ParameterManager.RoleCount; i++)
         {
             buttonObj = (GameObject)Instantiate(buttonPrefab);
             // Hero buttons go under the first child of the button view and enemy buttons under the
@@ -141,7 +141,7 @@ public class BookController : MonoBehaviour
     {
         // Thirty enemy slots map to ids 40001..40030 and enemyUnlocked[0..29]; the arrays must
         // hold at least this many entries.
-        for (int i = 0; i < 30; i++)
+        for (int i = 0; i < ParameterManager.EnemyCount; i++)
         {
             buttonObj = (GameObject)Instantiate(buttonPrefab);
             buttonObj.transform.parent = btnView.transform.GetChild(1);
