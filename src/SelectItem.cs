@@ -29,7 +29,7 @@ public class SelectItem : MonoBehaviour
 
     UIScrollView view;
 
-    ItemButton[] itemBtns = new ItemButton[5];
+    ItemButton[] itemBtns = new ItemButton[ParameterManager.itemCount];
 
     void Awake()
     {
@@ -45,7 +45,7 @@ public class SelectItem : MonoBehaviour
 
     void Start()
     {
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < ParameterManager.itemCount; i++)
         {
             // ItemType values 0 to 4 map straight to itemdatas and itemBtns indices.
             itemBtns[i] = InitItemButton((ItemType)i, ParameterManager.itemdatas[i]);
