@@ -165,7 +165,7 @@ public class SelectLevelManager : MonoBehaviour
     void ShowStarSum(UILabel label, int levelID, ref int sum)
     {
         sum = 0;
-        for (int i = 0; i < 12; i++)
+        for (int i = 0; i < ParameterManager.StageCount; i++)
         {
             sum += GameInfoManager.GetInstance().GetScoreStarInfo(levelID, i);
         }
