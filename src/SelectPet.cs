@@ -28,7 +28,7 @@ public class SelectPet : MonoBehaviour
 
         // Sized by the house count, not the pet count; only indices 0 and 1 are filled.
         petToggle = new UIToggle[ParameterManager.houseAttribute.Length];
-        for (int i = 0; i < 2; i++)
+        for (int i = 0; i < ParameterManager.PetCount; i++)
         {
             petToggle[i] = NewPetButton(ParameterManager.petName[i], ParameterManager.petUnlocked[i]);
             EventDelegate.Add(petToggle[i].onChange, _CallBackArray[i]);
