@@ -25,7 +25,7 @@ private ItemCD itemCD2;
 /// <summary>
 /// Indexed by item id, not slot; only the ids equipped in Start get an entry, the rest stay null.
 /// </summary>
-private ItemCD[] _ItemCD = new ItemCD[5];
+private ItemCD[] _ItemCD = new ItemCD[ParameterManager.itemCount];
 private GameObject mana;
 /// <summary>
 /// Order must match item ids 0 to 4: health, power, cooldown speed, invincible, mana shield.
@@ -81,7 +81,7 @@ void Start () {
 		EventDelegate.Add(item1.onClick,callBack[itemID]);
 
 		// Item id 2 (cooldown speed) is never added to _ItemList; every other equipped item is.
-		if(itemID != 2)
+		if(itemID != (int)ItemType.CDSpeed)
 		{
 			// _ItemList must be created by ReastCDList before Start runs, or this add throws.
 			_ItemList.Add (itemCD1);
@@ -107,7 +107,7 @@ void Start () {
 		_ItemCD[itemID] = itemCD2;
 		EventDelegate.Add(item2.onClick,callBack[itemID]);
 
-		if(itemID != 2)
+		if(itemID != (int)ItemType.CDSpeed)
 		{
 			_ItemList.Add (itemCD2);
 		}	
