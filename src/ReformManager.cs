@@ -36,7 +36,7 @@ public class ReformManager : MonoBehaviour
 		/// </summary>
 		void InsHeroButton ()
 		{
-			for(int i = 0; i < 9; i++)
+			for(int i = 0; i < ParameterManager.RoleCount; i++)
 			{
 				if(i < 8)
 					NewHeroButton(i, ParameterManager.roleUnlocked[i], heroView);
