@@ -56,7 +56,7 @@ public class HeroSpeak {
 		if(HeroSpeakMessage.instance.gameObject.activeSelf){
 			return;
 		}
-		// speakID 0 reads 61000, speakID 8 reads 69000.
+		// num 0 reads 61000, num 8 reads 69000.
 		_Str = ParameterManager.heroSpeakData[60000 + (num + 1) * 1000].speakStr;
 		HeroSpeakMessage.instance.Init (_Str);
 	}
