@@ -46,7 +46,7 @@ public class Renou_Qiangshou : MonoBehaviour
 		anim.state.Event += Spine_Event;
 		// Hero slot 4's speed is read as a percentage, so 150 gives a timeScale of 1.5 and the
 		// attack animation plays that much faster.
-		attackSpeed = ((float)(ParameterManager.heroAttribute[4].speed)) / 100f;
+		attackSpeed = ParameterManager.heroAttribute[4].speed / 100f;
 		anim.timeScale = attackSpeed * 1.0f;
 	}
 
