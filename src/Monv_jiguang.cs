@@ -7,7 +7,7 @@ public class Monv_jiguang : MonoBehaviour {
 	Transform me,line_jizhong_tran;
 	RaycastHit2D hit;
 	float distance;
-	GameObject o;
+	GameObject lastHit;
 	EnemyData data;
 	WeaknessData weakness;
 	Boss_Yaosai_Paodan paodan;
@@ -39,17 +39,17 @@ public class Monv_jiguang : MonoBehaviour {
 			SetLinePostion(distance);
 			if (hit.collider.transform.tag.Equals ("Enemy")) //hit object is Enemy
 			{
-				if (o != null) //last hit object not null
+				if (lastHit != null) //last hit object not null
 				{
-					if (o.tag.Equals ("Enemy")) //last hit object tag Enemey
+					if (lastHit.tag.Equals ("Enemy")) //last hit object tag Enemey
 					{
-						if (o.name.Equals (hit.collider.name)) //hit object equalsLast hit object
+						if (lastHit.name.Equals (hit.collider.name)) //hit object equalsLast hit object
 						{
 							// On the first frame on a new target, only the component is cached and
 							// no time is counted. Identity is matched by name, so enemies that
 							// share a name count as the same target.
-							if (data == null || data.name != o.name) {
-								data = o.GetComponent<EnemyData> ();
+							if (data == null || data.name != lastHit.name) {
+								data = lastHit.GetComponent<EnemyData> ();
 							} else {
 								_MonvTime += 1 * Time.deltaTime;
 								if (_MonvTime > monvTime) {
@@ -64,27 +64,27 @@ public class Monv_jiguang : MonoBehaviour {
 								}
 							} 
 						} else {
-							o = hit.collider.gameObject;
+							lastHit = hit.collider.gameObject;
 							weakness=null;
 						}
 					} else {
 						// Switching between an enemy and a boss resets the lock, so damage only
 						// builds on a target held over consecutive frames.
-						o = null; weakness=null;
+						lastHit = null; weakness=null;
 					}
 				} else {
-					o = hit.collider.gameObject;weakness=null;
+					lastHit = hit.collider.gameObject;weakness=null;
 				}
 			} else if (hit.collider.transform.tag.Equals ("Boss")|| hit.collider.transform.name.Equals("Huopao")) 	//hit object is Boss
 			{
-				if (o != null) //last hit object not null
+				if (lastHit != null) //last hit object not null
 				{
-					if (o.tag.Equals ("Boss")|| o.name.Equals("Huopao")) //last hit object tag Boss
+					if (lastHit.tag.Equals ("Boss")|| lastHit.name.Equals("Huopao")) //last hit object tag Boss
 					{
-						if (o.name.Equals (hit.collider.name)) //hit object equalsLast hit object
+						if (lastHit.name.Equals (hit.collider.name)) //hit object equalsLast hit object
 						{
-							if (weakness == null || weakness.name != o.name) {
-								weakness = o.GetComponent<WeaknessData> ();
+							if (weakness == null || weakness.name != lastHit.name) {
+								weakness = lastHit.GetComponent<WeaknessData> ();
 							} else {
 								_MonvTime += 1 * Time.deltaTime;
 								if (_MonvTime > monvTime) {
@@ -95,15 +95,15 @@ public class Monv_jiguang : MonoBehaviour {
 								}
 							} 
 						} else {
-							o = hit.collider.gameObject;
+							lastHit = hit.collider.gameObject;
 							weakness = null;
 						}
 					} else {
-						o = null;
+						lastHit = null;
 						weakness = null;
 					}
 				} else {
-					o = hit.collider.gameObject;
+					lastHit = hit.collider.gameObject;
 					weakness = null;
 				}
 		}else if (hit.collider.transform.name.Contains ("Boss2_paodan")) {
@@ -121,7 +121,7 @@ public class Monv_jiguang : MonoBehaviour {
 			SetLinePostion(18);
 			line_jizhong.SetActive(false);
 			SoundManager.instance.StopSePlayer(gameObject);
-			o=null;
+			lastHit=null;
 			weakness = null;
 		}
 	}
