@@ -3,17 +3,17 @@ using PathologicalGames;
 
 public class Maoniang_yuqun : MonoBehaviour {
 	SpawnPool spawnPool;
-	Vector2 _targetPos;
+	Vector2 _direction;
 	// Use this for initialization
 	void Start () {
-		_targetPos = new Vector2(0.5f,-1);
+		_direction = new Vector2(0.5f,-1);
 		spawnPool = PoolManager.Pools[ParameterManager.bullet_Maoniang_PoolName];
 	}
 	void FixedUpdate () {
 		if(transform.position.y > -8){
 		// The fish moves diagonally down and right at five times (0.5, -1) per second, then
 		// despawns below y = -8.
-		transform.Translate (_targetPos * Time.deltaTime * 5);
+		transform.Translate (_direction * Time.deltaTime * 5);
 		}else {spawnPool.Despawn(transform);}
 	}
 }
