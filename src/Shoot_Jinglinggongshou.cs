@@ -36,7 +36,7 @@ public class Shoot_Jinglinggongshou : HeroData {//精灵弓手的子弹脚本，
 		yield return new WaitForSeconds (1.5f);//等待聚气
 		// The fan is built from identity, not the hero's rotation, so its spread never follows the
 		// hero's facing.
-		_Roa = new Quaternion (0, 0, 0, 1);//获取初始角度
+		_Roa = Quaternion.identity;//获取初始角度
 		_Roa.z += 0.7f;//角度倾斜一个值便于计算散射
 		for (int i = 0; i < 3; i++) {//散射
 			spawnPool.Spawn ("Jinglinggongshou_jian", me.position, _Roa);
