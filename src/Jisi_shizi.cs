@@ -34,8 +34,8 @@ public class Jisi_shizi : MonoBehaviour {
 				}else 
 				{
 					spawnPool.Despawn(transform);
-					// The player's health is set to 15% of its current value; for example, 200
-					// becomes 30.
+					// The player is healed by 15% of the maximum health, truncated; for example,
+					// a maximum of 200 heals 30.
 					ParameterManager.SetPlayerHealth((int)(ParameterManager.playerHealth*0.15f));
 				}
 

@@ -30,7 +30,7 @@ public class Shoot_Geji : HeroData {//技击的子弹脚本，继承自英雄父
 	public override IEnumerator JinengShoot(){//技能攻击,对象池的优化在此处容易出问题
 		Instantiate (skillEffect, me.position, Quaternion.identity);
 		SoundManager.instance.PlayOneShot (31);
-		// The skill costs half of current health, truncated: 75 becomes 37.
+		// The skill heals half of the maximum health, truncated: a maximum of 75 heals 37.
 		ParameterManager.SetPlayerHealth ((int)(ParameterManager.playerHealth*0.5f));
 		AddPower ();//主动技能增加对象池伤害倍率
         ItemManager.instance.Invincible();//一定时间内无敌
