@@ -6,15 +6,15 @@ public class EnemyHealthPoint : MonoBehaviour {
 	Transform point;
 	Vector3 scale;
 	Vector3 position;
-	GameObject o;
+	GameObject bar;
 
 	void Awake () {
 		scale = Vector3.one;
 		position = new Vector3 (-1.1f, 1.2f, -3.0f);
-		o = Instantiate (Resources.Load("Prefabs/Object/EnemyHealthPoint")) as GameObject;
-		o.transform.SetParent (transform);
-		o.transform.localPosition = position;
-		point = o.transform.GetChild(0);
+		bar = Instantiate (Resources.Load("Prefabs/Object/EnemyHealthPoint")) as GameObject;
+		bar.transform.SetParent (transform);
+		bar.transform.localPosition = position;
+		point = bar.transform.GetChild(0);
 	}
 
 	void OnEnable () {
