@@ -18,7 +18,7 @@ public class EnemyHealthPoint : MonoBehaviour {
 	}
 
 	void OnEnable () {
-		data = GetComponent <EnemyData> () as EnemyData;
+		data = GetComponent <EnemyData> ();
 		maxHealth = data.maxHealthPoint;
 	}
 
