@@ -49,7 +49,7 @@ public class EnemySpawn : MonoBehaviour
 
     List<SpwanMessage> spwanList;
 
-    List<string> list;
+    List<string> prefabNames;
 
     GameObject _Obj;
 
@@ -113,7 +113,7 @@ public class EnemySpawn : MonoBehaviour
 
     void InisSpwan()
     {
-        list = new List<string>();
+        prefabNames = new List<string>();
 
 
         foreach (var item in enemy)
@@ -122,9 +122,9 @@ public class EnemySpawn : MonoBehaviour
             enemyName = item.Value.enemyName;
             // Each prefab name that needs pooling is recorded only once; timer, pickup and Endless
             // entries have no prefab of their own.
-            if (!enemyName.Equals("Level_Time") && !enemyName.Equals("Magic_Stone") && !enemyName.Contains("Endless") && !list.Contains(item.Value.enemyName))
+            if (!enemyName.Equals("Level_Time") && !enemyName.Equals("Magic_Stone") && !enemyName.Contains("Endless") && !prefabNames.Contains(item.Value.enemyName))
             {
-                list.Add(item.Value.enemyName);
+                prefabNames.Add(item.Value.enemyName);
             }
 
             // Ground units sit at a fixed height, and fliers and bosses get their own heights; any
@@ -217,25 +217,25 @@ public class EnemySpawn : MonoBehaviour
     private void AddEnemyToPool()
     {
 
-        for (int i = 0; i < list.Count; i++)
+        for (int i = 0; i < prefabNames.Count; i++)
         {
             //识别为显示的物体
-            if (list[i].Contains("Enemy_Mark"))
+            if (prefabNames[i].Contains("Enemy_Mark"))
             {
-                _Obj = Resources.Load("Prefabs/Object/" + list[i]) as GameObject;
+                _Obj = Resources.Load("Prefabs/Object/" + prefabNames[i]) as GameObject;
 
 
             }
             else
             {
-                _Obj = Resources.Load("Prefabs/Enemy/" + list[i]) as GameObject;
+                _Obj = Resources.Load("Prefabs/Enemy/" + prefabNames[i]) as GameObject;
            
             }
             prefabPool = new PrefabPool(_Obj.transform);
             prefabPool.preloadAmount = 0;
             pool._perPrefabPoolOptions.Add(prefabPool);
             // Indexing by i assumes the pool's option list was empty before this loop, so entry i
-            // is list[i]; preloadAmount 0 means instances are only created when first spawned.
+            // is prefabNames[i]; preloadAmount 0 means instances are only created when first spawned.
             pool.CreatePrefabPool(pool._perPrefabPoolOptions[i]);
         }
 

@@ -18,7 +18,7 @@ public class TeachEnemySpawn : MonoBehaviour
     List<SpwanMessage> spwanList;
 
     Vector3 pos;
-    List<string> list;
+    List<string> prefabNames;
     GameObject _Obj;
     PrefabPool prefabPool;
     string enemyName;
@@ -58,11 +58,11 @@ public class TeachEnemySpawn : MonoBehaviour
     {
         // This holds unique enemy names, so each prefab pool is created only once even when a name
         // appears in several entries.
-        list = new List<string>();//去重用
+        prefabNames = new List<string>();//去重用
         foreach (KeyValuePair<int, EnemySpawnJson> item in enemy)
         {
-            if (!list.Contains(item.Value.enemyName))
-                list.Add(item.Value.enemyName);
+            if (!prefabNames.Contains(item.Value.enemyName))
+                prefabNames.Add(item.Value.enemyName);
 
             pos = transform.position;
 
@@ -108,16 +108,16 @@ public class TeachEnemySpawn : MonoBehaviour
     /// </summary>
     void AddEnemyToPool()
     {
-        for (int i = 0; i < list.Count; i++)
+        for (int i = 0; i < prefabNames.Count; i++)
         {
             // Both sides test the same name, so only Enemy_Mark1 loads from Prefabs/Object.
-            if (list[i].Equals("Enemy_Mark1") || list[i].Equals("Enemy_Mark1"))
+            if (prefabNames[i].Equals("Enemy_Mark1") || prefabNames[i].Equals("Enemy_Mark1"))
             {
-                _Obj = Resources.Load("Prefabs/Object/" + list[i]) as GameObject;//加载敌人预制体
+                _Obj = Resources.Load("Prefabs/Object/" + prefabNames[i]) as GameObject;//加载敌人预制体
             }
             else
             {
-                _Obj = Resources.Load("Prefabs/Enemy/" + list[i]) as GameObject;//加载敌人预制体
+                _Obj = Resources.Load("Prefabs/Enemy/" + prefabNames[i]) as GameObject;//加载敌人预制体
             }
             prefabPool = new PrefabPool(_Obj.transform);
             // The pool is added and then read back at index i, which assumes _perPrefabPoolOptions
