@@ -4,7 +4,7 @@ public class FirstEnemySpawn : MonoBehaviour
 {
     public GameObject prefab;
     Transform tran;
-    GameObject obj;
+    GameObject enemy;
     public Transform root;
     public static FirstEnemySpawn instance;
 
@@ -23,8 +23,8 @@ public class FirstEnemySpawn : MonoBehaviour
         for (int i = 0; i < root.childCount; i++)
         {
             tran = root.GetChild(i);
-            obj = (GameObject)Instantiate(prefab, tran.position, Quaternion.identity);
-            obj.transform.SetParent(tran);
+            enemy = (GameObject)Instantiate(prefab, tran.position, Quaternion.identity);
+            enemy.transform.SetParent(tran);
         }
     }
 }
