@@ -177,9 +177,9 @@ public abstract class WeaknessData : MonoBehaviour
     {
         // Range(0, 10) over ints gives 0 to 9. Values 8 and 9 are crits for double damage, a 20%
         // chance.
-        int d = UnityEngine.Random.Range(0, 10);
+        int baojiRandom = UnityEngine.Random.Range(0, 10);
         //获取到的随机数>=8时出现伤害暴击
-        if (d < 8)
+        if (baojiRandom < 8)
         {
             powerMessage = power;
             healthPoint -= powerMessage;
