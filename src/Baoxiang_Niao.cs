@@ -123,8 +123,8 @@ public class Baoxiang_Niao : EnemyData
         //判定此时物件是否死亡，是则判定击杀敌人任务点数加成
         if (!isDespawn)
         {
-            // A kill is counted here when the bird leaves the screen alive. ToDeath clears
-            // isDespawn, so a fleeing bird counts too.
+            // Only a bird that was killed is counted here, once it has fled past x 15; ToDeath
+            // clears isDespawn, while a bird that leaves alive still has it set.
             AchievementController.GetInistance().SetEnemyKillNum(0);
         }
         spawnPool.Despawn(transform);
@@ -147,8 +147,8 @@ public class Baoxiang_Niao : EnemyData
     public override void ToDeath()
     {
         base.ToDeath();
-        // isDespawn is turned back off right after the base call, so the bird can still be hit and
-        // Despawn counts it.
+        // isDespawn is cleared again after the base call, which has already cleared it, so the
+        // fleeing bird can no longer be hit and Despawn counts it.
         isDespawn = false;
         isRun = true;
         skeletAnim.state.SetAnimation(0, "yidong", true);
