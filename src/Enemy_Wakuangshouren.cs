@@ -81,7 +81,7 @@ public class Enemy_Wakuangshouren : EnemyData
 
     public override void Despawn()
     {
-        // isDespawn still set means escape, not a kill, so it counts as escaped.
+        // isDespawn still set means escape, not a kill, so only a killed miner is counted here.
         if (!isDespawn)
         {
             AchievementController.GetInistance().SetEnemyKillNum(1);
