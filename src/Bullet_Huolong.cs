@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Fireball that moves to the player's position taken at spawn and sets the "Baozha" trigger when
-/// it hits.
+/// Fireball that moves to 4 units above the player's position taken at spawn and sets the "Baozha"
+/// trigger when it hits.
 /// </summary>
 public class Bullet_Huolong : EnemyBulletData
 {
