@@ -15,7 +15,7 @@ public class Boss_Heiyanlong : WeaknessData
 	{
 		base.ToDeath ();
 		AchievementController.GetInistance ().SetEnemyKillNum (20);	
-		// The chest effect is placed 2.5 units below the parent's position.
+		// The near view (jinjing) is put 2.5 units below the parent's position, then moves off.
 		_Pos = transform.parent.position;
 		_Pos.y -= 2.5f;
 		anim.SetBool ("isDeath", true);
