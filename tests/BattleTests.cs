@@ -396,7 +396,7 @@ public class BattleTests
 		}
 		// The demon, the last, stays until its coins are out: they bring its gold.
 		Assert.Equal(gold + 6, ParameterManager.GetBattleGold());
-		// The archer knocked away by the eggplant leaves too (it used to fly on for ever).
+		// The archer knocked away by the eggplant leaves too.
 		Play.Do("click gameStartButton", "wait 0.5", "click houseSkill", "wait 1");
 		new EnemySpawnOfTime(pool, new Vector3(5, -3.35f, -1), "Enemy_Dijing", 0, 1).SpwanEnemy("Enemy_Dijing");
 		GameObject archer = ParameterManager.enemyArray.Last(e => e.name.StartsWith("Enemy_Dijing"));

@@ -4,7 +4,7 @@ using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 9: the tutorials (first battle, score, buy and upgrade, formation) and their saved states.</summary>
+/// <summary>The tutorials (first battle, score, buy and upgrade, formation) and their saved states.</summary>
 public class TeachTests
 {
 	/// <summary>A first run writes the save; the given key/value pairs go into it; the next launch is at the main menu.</summary>
