@@ -8,7 +8,7 @@ namespace Player
 {
 	static partial class Scenes
 	{
-		/// <summary>The builder of a scene by name, or null when there is none yet.</summary>
+		/// <summary>The builder of a scene by name, or null when there is none.</summary>
 		public static Action Find(string name)
 		{
 			switch (name)
