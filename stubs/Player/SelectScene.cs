@@ -39,7 +39,7 @@ namespace Player
 			}
 			// One row of stage buttons, shown for the chosen chapter.
 			GameObject stages = Obj("stages", ui);
-			for (int i = 1; i <= 12; i++)
+			for (int i = 1; i <= ParameterManager.StageCount; i++)
 			{
 				GameObject stage = Obj("stage" + i, stages);
 				stage.AddComponent<UIButton>();
