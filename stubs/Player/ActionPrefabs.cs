@@ -275,7 +275,7 @@ namespace Player
 			boss.baoshiAnim.state.SetAnimation(0, "daiji", true);
 			boss.laser = Obj("laser", go);
 			boss.juqi = new ParticleSystem[3];
-			for (int i = 0; i < 3; i++) boss.juqi[i] = Obj("juqi" + (i + 1), go).AddComponent<ParticleSystem>();
+			for (int i = 0; i < boss.juqi.Length; i++) boss.juqi[i] = Obj("juqi" + (i + 1), go).AddComponent<ParticleSystem>();
 			return go;
 		}
 

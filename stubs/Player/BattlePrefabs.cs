@@ -201,7 +201,7 @@ namespace Player
 				case "Shimozhaohuanshi":
 					Shoot_Shimozhaohuanshi summoner = (Shoot_Shimozhaohuanshi)hero;
 					summoner.shootPos = new Transform[6];
-					for (int i = 0; i < 6; i++)
+					for (int i = 0; i < summoner.shootPos.Length; i++)
 					{
 						summoner.shootPos[i] = Obj("shootPos" + i, body).transform;
 						summoner.shootPos[i].localPosition = new Vector3(1 + 0.3f * i, 1 - 0.3f * i, 0);

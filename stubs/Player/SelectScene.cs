@@ -70,7 +70,7 @@ namespace Player
 			GameObject teach = Obj("HeroTeachManager");
 			HeroTeachManager lesson = teach.AddComponent<HeroTeachManager>();
 			lesson.cols = new GameObject[4];
-			for (int i = 0; i < 4; i++) lesson.cols[i] = Obj("col" + i, teach, false);
+			for (int i = 0; i < lesson.cols.Length; i++) lesson.cols[i] = Obj("col" + i, teach, false);
 			lesson.writer = LessonText(teach, out lesson.textName, out lesson.textImage);
 			Wire(lesson, teach, teach);
 		}
