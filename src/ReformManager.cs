@@ -50,13 +50,13 @@ public class ReformManager : MonoBehaviour
         /// 设置英雄图标
         /// </summary>
         /// <param name="heroID"></param>
-        /// <param name="l"></param>
-        void NewHeroButton (int heroID, int l , UIGrid grid)
+        /// <param name="unlock"></param>
+        void NewHeroButton (int heroID, int unlock , UIGrid grid)
 		{
 			_HeroButton = GameObject.Instantiate(heroButton) as GameObject;
 			grid.AddChild(_HeroButton.transform);
 			_HeroButton.transform.localScale = Vector3.one;
-			_HeroButton.GetComponent<HeroSelectButton>().SetValue(heroID, l);
+			_HeroButton.GetComponent<HeroSelectButton>().SetValue(heroID, unlock);
 		}
 
 		/// <summary>被点击开始游戏按钮启用,场景激活敌人,开始游戏

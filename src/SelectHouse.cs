@@ -9,7 +9,7 @@ public class SelectHouse : MonoBehaviour {
     Vector3 insPos = new Vector3(-6.5f, -3.8f, 0);
 
     GameObject house;
-    GameObject o;
+    GameObject housePrefab;
     UIToggle[] houseToggle;
     GameObject _HouseButton;
     HouseSelectButton _Script;
@@ -23,8 +23,8 @@ public class SelectHouse : MonoBehaviour {
 
     void Start()
     {
-        o = Resources.Load("Prefabs/House/" + ParameterManager.houseAttribute[ParameterManager.houseID].houseName + "Show") as GameObject;
-        house = Instantiate(o, insPos, Quaternion.identity) as GameObject;
+        housePrefab = Resources.Load("Prefabs/House/" + ParameterManager.houseAttribute[ParameterManager.houseID].houseName + "Show") as GameObject;
+        house = Instantiate(housePrefab, insPos, Quaternion.identity) as GameObject;
 
         // Callbacks match houseAttribute by index; more than three houses would run past this
         // array.
@@ -57,14 +57,14 @@ public class SelectHouse : MonoBehaviour {
         }
     }
 
-    UIToggle NewHouseButton(string str, int l)
+    UIToggle NewHouseButton(string str, int unlock)
     {
         _HouseButton = Instantiate(houseButton) as GameObject;
         _HouseButton.transform.parent = houseView.transform;
         _HouseButton.transform.localScale = Vector3.one;
 
         _Script = _HouseButton.GetComponent<HouseSelectButton>();
-        _Script.SetValue(str, l);
+        _Script.SetValue(str, unlock);
 
         return _Script.toggle;
     }
@@ -103,8 +103,8 @@ public class SelectHouse : MonoBehaviour {
 
         Destroy(house);
 
-        o = Resources.Load("Prefabs/House/" + ParameterManager.houseAttribute[ParameterManager.houseID].houseName + "Show") as GameObject;
-        house = Instantiate(o, insPos, Quaternion.identity) as GameObject;
+        housePrefab = Resources.Load("Prefabs/House/" + ParameterManager.houseAttribute[ParameterManager.houseID].houseName + "Show") as GameObject;
+        house = Instantiate(housePrefab, insPos, Quaternion.identity) as GameObject;
 
         // Health is reset because it depends on the chosen house.
         ParameterManager.InitPlayerHealth();
