@@ -22,7 +22,7 @@ public class HeroSpeakData
     {
     }
     /// <summary>
-    /// This is a shared single instance, but the constructor stays public and getHeroJson creates
+    /// This is a shared single instance, but the constructor stays public and getHeroSpeakJson creates
     /// further instances, one for each entry.
     /// </summary>
     public static readonly HeroSpeakData instance = new HeroSpeakData();
@@ -34,7 +34,7 @@ public class HeroSpeakData
     public Dictionary<int, HeroSpeakData> Load()
     {
         //读取json内容
-        herodatas = this.getHeroJson(Resources.Load<TextAsset>("Json/HeroSpeak").ToString());
+        herodatas = this.getHeroSpeakJson(Resources.Load<TextAsset>("Json/HeroSpeak").ToString());
         return herodatas;
     }
     /// <summary>
@@ -42,7 +42,7 @@ public class HeroSpeakData
     /// </summary>
     /// <param name="json"></param>
     /// <returns></returns>
-    public Dictionary<int, HeroSpeakData> getHeroJson(string json)
+    public Dictionary<int, HeroSpeakData> getHeroSpeakJson(string json)
     {
         Dictionary<int, HeroSpeakData> heroDatas = new Dictionary<int, HeroSpeakData>();
 
